@@ -79,7 +79,7 @@ public class LevelSelection : MonoBehaviour {
     void Update() {
         if (Input.GetKeyUp(KeyCode.Escape)) {
             if (Application.platform == RuntimePlatform.Android) {
-                Application.LoadLevel("Main_Menu");
+                Application.LoadLevel("mainmenu");
             }
         }
 

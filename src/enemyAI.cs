@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityStandardAssets.Utility;
+using UnityStandardAssets.Characters.ThirdPerson;
 using UnityEngine.AI;
 
 /// <summary>

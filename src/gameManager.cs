@@ -74,9 +74,6 @@ public class gameManager : MonoBehaviour {
 				// Runs only once per load, because loadCompleted is set here and guards the outer
 				// check.
 				if (async.progress >= 0.9f) {
-					// The scene is held back here so that the delay or the continue button decides
-					// when it becomes active.
-					async.allowSceneActivation = false;
 					loadCompleted = true;
 					switch (loadingType) {
 					
@@ -107,6 +104,8 @@ public class gameManager : MonoBehaviour {
 		isLoading = true;
 		loadingPanel.SetActive (isLoading);
 		async = Application.LoadLevelAsync (sceneName);
+		// Held back so that the delay or the continue button decides when the scene becomes active.
+		async.allowSceneActivation = false;
 		{
 			print("Loading " + sceneName + "Level...");
 		}

@@ -14,8 +14,7 @@ public class loadFirstScene : MonoBehaviour
     void Update()
     {
         time += speed * Time.deltaTime;
-        // Adds time/maxTime every frame, so the bar fills faster as time grows.
-        loadingBar.fillAmount += (time / maxTime);
+        loadingBar.fillAmount = time / maxTime;
         if (loadingBar.fillAmount >= 1)
         {
             Application.LoadLevel(scene);

@@ -169,7 +169,6 @@ public class mainUi : MonoBehaviour {
 			
 			// Runs once per load, because loadCompleted stops the outer check from passing again.
 			if (async.progress >= 0.9f) {
-				async.allowSceneActivation = false;
 				loadCompleted = true;
 				switch (loadingType) {
 					
@@ -198,6 +197,7 @@ public class mainUi : MonoBehaviour {
 		isLoading = true;
 		loadingPanel.SetActive (isLoading);
 		async = Application.LoadLevelAsync (sceneName);
+		async.allowSceneActivation = false;
 		{
 			print("Loading " + sceneName + "Level...");
 		}
