@@ -289,7 +289,7 @@ public class GamePlayController : MonoBehaviour {
 		mainCamAudio.PlayOneShot (winSound);
 
 		// Each win adds 200 to both totals, the same amount shown in pointsText.
-		PlayerPrefs.SetInt ("TotalCash", PlayerPrefs.GetInt ("TotalCash") + 200);
+		PlayerPrefs.SetInt (playerPrefz.CASH, PlayerPrefs.GetInt (playerPrefz.CASH) + 200);
 		PlayerPrefs.SetInt ("LevelCash", PlayerPrefs.GetInt ("LevelCash") + 200);
 
         allPanels.transform.GetChild(2).gameObject.SetActive(true);
@@ -413,7 +413,7 @@ public class GamePlayController : MonoBehaviour {
 			E_textPoints.gameObject.SetActive (true);
 			checkPS = "Your rank is : 1\n\n Level PASSED !";
 			E_textEnd.text = checkPS;
-			PlayerPrefs.SetInt ("TotalCash", PlayerPrefs.GetInt ("TotalCash") + 200);
+			PlayerPrefs.SetInt (playerPrefz.CASH, PlayerPrefs.GetInt (playerPrefz.CASH) + 200);
 			PlayerPrefs.SetInt ("LevelCash", PlayerPrefs.GetInt ("LevelCash") + 200);
 			pointsText.text = "Points Earned: 200";
 			if (lvlNo == unLockedLvl) {

@@ -138,11 +138,11 @@ public class gameManager : MonoBehaviour {
                 PlayerPrefs.SetString (playerprefsString, "finished");
 				PlayerPrefs.SetString (nextPrefsString, "unlocked");
 				PlayerPrefs.Save ();
-				// The level's earnings go into the "cash" total kept across levels. Example: 1000
+				// The level's earnings go into the coin store kept across levels. Example: 1000
 				// stored plus 3 kills at 500 gives 2500.
-				int cash = PlayerPrefs.GetInt ("cash");
+				int cash = PlayerPrefs.GetInt (playerPrefz.CASH);
 				cash += totalCashEarned;
-				PlayerPrefs.SetInt ("cash", cash);
+				PlayerPrefs.SetInt (playerPrefz.CASH, cash);
 				totalCash.text = cash.ToString ();
 				modActivator.instance.saveProgress ();
 			}

@@ -46,9 +46,9 @@ public class mainmenu : MonoBehaviour {
             AdsManagerZ.showAdSelectionId();
             exitPanel.gameObject.SetActive(true);
         }
-        // Refreshes every frame so the coin count follows any change to "TotalCash"; a missing key
+        // Refreshes every frame so the coin count follows any change to the coin store; a missing key
         // reads as 0.
-        coinText.text = PlayerPrefs.GetInt("TotalCash").ToString("");
+        coinText.text = PlayerPrefs.GetInt(playerPrefz.CASH).ToString("");
     }
 
     public void OnBtnPlay() {

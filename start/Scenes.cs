@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 namespace GameStart
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         public static readonly string[] BuildOrder =
         {
@@ -27,12 +27,27 @@ namespace GameStart
         static void Layout(string scene)
         {
             roots.Clear();
-            if (scene == "splash") Splash();
-            else if (scene == "mainmenu") MainMenu();
+            switch (scene)
+            {
+                case "splash": Splash(); break;
+                case "mainmenu": MainMenu(); break;
+                case "levelSelection": LevelSelectionScene(); break;
+                case "garage": GarageScene(); break;
+                case "carShop": CarShopScene(); break;
+                case "Objective_Scene": ObjectiveScene(); break;
+                case "Game_Play": GamePlayScene(); break;
+            }
             foreach (GameObject root in roots) root.SetActive(true);
         }
 
-        static GameObject Root(string name)
+        // Each laid out in its own file.
+        static partial void LevelSelectionScene();
+        static partial void GarageScene();
+        static partial void CarShopScene();
+        static partial void ObjectiveScene();
+        static partial void GamePlayScene();
+
+        internal static GameObject Root(string name)
         {
             var go = new GameObject(name);
             go.SetActive(false);
@@ -40,7 +55,7 @@ namespace GameStart
             return go;
         }
 
-        static GameObject Child(string name, GameObject parent, bool active = true)
+        internal static GameObject Child(string name, GameObject parent, bool active = true)
         {
             var go = new GameObject(name);
             go.transform.SetParent(parent.transform, false);
@@ -48,7 +63,7 @@ namespace GameStart
             return go;
         }
 
-        static Button Button(string name, GameObject parent, UnityEngine.Events.UnityAction onClick)
+        internal static Button Button(string name, GameObject parent, UnityEngine.Events.UnityAction onClick)
         {
             var button = Child(name, parent).AddComponent<Button>();
             button.onClick.AddListener(onClick);
@@ -85,7 +100,7 @@ namespace GameStart
         }
 
         // The ad objects that the menus rely on; adsController keeps itself across scenes.
-        static void Ads()
+        internal static void Ads()
         {
             if (adsController.instance) return;
             var ads = Root("adsController").AddComponent<adsController>();

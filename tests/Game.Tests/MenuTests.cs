@@ -12,7 +12,7 @@ public class MenuTests
     public void SplashBarFillsOverMaxTimeThenMainMenuShowsCoinsAndExitQuits()
     {
         Scenes.Start();
-        PlayerPrefs.SetInt("TotalCash", 350);
+        playerPrefz.setCash(350);
         Host.Open("splash");
         Host.Run(2.5f);
         Assert.InRange(GameObject.Find("Canvas/LoadingBar").GetComponent<Image>().fillAmount, 0.45f, 0.55f);
