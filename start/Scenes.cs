@@ -1,6 +1,7 @@
 // The host's part of the game's scenes, as Unity's player would do it: the build order, and the
 // layout of each scene's objects when it loads (each root built inactive, its fields set, then
 // activated, so Awake sees them set).
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -24,20 +25,27 @@ namespace GameStart
             SceneManager.sceneLoaded += (scene, mode) => Layout(scene.name);
         }
 
-        static void Layout(string scene)
+        // Builds what layout makes with each root inactive, then activates the roots, as a scene loads.
+        public static void Build(Action layout)
         {
             roots.Clear();
-            switch (scene)
-            {
-                case "splash": Splash(); break;
-                case "mainmenu": MainMenu(); break;
-                case "levelSelection": LevelSelectionScene(); break;
-                case "garage": GarageScene(); break;
-                case "carShop": CarShopScene(); break;
-                case "Objective_Scene": ObjectiveScene(); break;
-                case "Game_Play": GamePlayScene(); break;
-            }
+            layout();
             foreach (GameObject root in roots) root.SetActive(true);
+        }
+
+        static void Layout(string scene)
+        {
+            var layouts = new Dictionary<string, Action>
+            {
+                ["splash"] = Splash,
+                ["mainmenu"] = MainMenu,
+                ["levelSelection"] = () => LevelSelectionScene(),
+                ["garage"] = () => GarageScene(),
+                ["carShop"] = () => CarShopScene(),
+                ["Objective_Scene"] = () => ObjectiveScene(),
+                ["Game_Play"] = () => GamePlayScene(),
+            };
+            Build(layouts[scene]);
         }
 
         // Each laid out in its own file.
@@ -47,7 +55,7 @@ namespace GameStart
         static partial void ObjectiveScene();
         static partial void GamePlayScene();
 
-        internal static GameObject Root(string name)
+        public static GameObject Root(string name)
         {
             var go = new GameObject(name);
             go.SetActive(false);
@@ -55,7 +63,7 @@ namespace GameStart
             return go;
         }
 
-        internal static GameObject Child(string name, GameObject parent, bool active = true)
+        public static GameObject Child(string name, GameObject parent, bool active = true)
         {
             var go = new GameObject(name);
             go.transform.SetParent(parent.transform, false);
@@ -63,7 +71,7 @@ namespace GameStart
             return go;
         }
 
-        internal static Button Button(string name, GameObject parent, UnityEngine.Events.UnityAction onClick)
+        public static Button Button(string name, GameObject parent, UnityEngine.Events.UnityAction onClick)
         {
             var button = Child(name, parent).AddComponent<Button>();
             button.onClick.AddListener(onClick);
@@ -100,7 +108,7 @@ namespace GameStart
         }
 
         // The ad objects that the menus rely on; adsController keeps itself across scenes.
-        internal static void Ads()
+        public static void Ads()
         {
             if (adsController.instance) return;
             var ads = Root("adsController").AddComponent<adsController>();
