@@ -313,8 +313,7 @@ public class ATM_CONTROLLER : MonoBehaviour {
     void detectEnemies()
     {
         Ray R = camera_screen_keypad.GetComponent<Camera>().ScreenPointToRay(Input.mousePosition); RaycastHit hit = new RaycastHit(); Transform target_Az = null;
-		// 11 is passed as the layer mask, so the ray hits layers 0, 1 and 3, not layer 11.
-		if (Physics.Raycast(R, out hit, Mathf.Infinity, 11))
+		if (Physics.Raycast(R, out hit, Mathf.Infinity, 1 << 11))
 			{ 
 				print(hit.collider.gameObject);
 

@@ -185,9 +185,7 @@ public class AnimSceneController : MonoBehaviour
 	{
 		if (isFade)
 		{
-			// Color alpha is 0 to 1, so the 255 bound keeps adding 0.075 per frame while isFade
-			// holds.
-			if (fadePanel.transform.GetComponent<Image>().color.a < 255f)
+			if (fadePanel.transform.GetComponent<Image>().color.a < 1f)
 			{
 				Image c = fadePanel.transform.GetComponent<Image>();
 				c.color = c.color + new Color(0f, 0f, 0f, 0.075f);

@@ -272,7 +272,7 @@ public class CharHealth : MonoBehaviour
                     if (!inGameUiManager.instance.gameOver)
                     {
                         // Shows the panel only once, even when several hostages die.
-                        inGameUiManager.instance.showGameOverPanel(true, "Hostage Is Killed.", 3f);
+                        StartCoroutine(inGameUiManager.instance.showGameOverPanel(true, "Hostage Is Killed.", 3f));
                     }
 
                     print("Hostage killed, mission failed.");

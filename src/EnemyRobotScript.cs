@@ -32,11 +32,9 @@ public class EnemyRobotScript : MonoBehaviour {
 	public void decreaseByOneHit()
 	{
         
-        // The second branch tests the same type as the first, so any non-zero type takes the 0.055
-        // damage step.
         if((int)this.parentScript.type==0)
 		roboHealthbar.fillAmount -= 0.2f;
-		else if ((int)this.parentScript.type == 0)
+		else if ((int)this.parentScript.type == 1)
 		roboHealthbar.fillAmount -= 0.14f;
 		else
 		roboHealthbar.fillAmount -= 0.055f;

@@ -180,6 +180,7 @@ public class GamePlayController : MonoBehaviour {
 			levelObjects.transform.GetChild (i).gameObject.SetActive (false);
 		}
 		levelObjects.transform.GetChild (lvlNo - 1).gameObject.SetActive (true);
+		levelsSet ();
 		// Restores normal speed, since the win and fail screens freeze time at 0.
 		Time.timeScale = 1.0f;
 		#endregion

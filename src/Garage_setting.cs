@@ -113,9 +113,6 @@ public class Garage_setting : MonoBehaviour {
 			if(i==current_CAR)
 			{
 				CAR_.transform.GetChild(i).gameObject.SetActive(true);
-				// The shown car is saved as the selection whether or not it is unlocked.
-				playerPrefz.setCar(current_CAR);
-
 				engine_.fillAmount=speedSetting[current_CAR].engine;
 				speed_.fillAmount=speedSetting[current_CAR].speed;
 				steering_.fillAmount=speedSetting[current_CAR].steering;
@@ -128,6 +125,7 @@ public class Garage_setting : MonoBehaviour {
 
 				// other work:
 				if (playerPrefz.unlockCars [current_CAR]) {				
+					playerPrefz.setCar(current_CAR);
 					next_button.SetActive (true);
 					video_button.SetActive(false);
 				}

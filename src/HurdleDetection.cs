@@ -10,8 +10,8 @@ using UnityEngine.UI;
 public class HurdleDetection : MonoBehaviour {
     int maxHealth = 100;
     /// <summary>
-    /// Static, so health persists across scene loads and is shared by every instance until
-    /// something resets it.
+    /// Static, so it is shared by every instance; Start resets it to maxHealth each time the
+    /// component starts.
     /// </summary>
     public static int health = 100;
     GameObject gc;
@@ -30,6 +30,7 @@ public class HurdleDetection : MonoBehaviour {
 
     bool once;
     void Start() {
+        health = maxHealth;
         mc = GameObject.FindGameObjectWithTag("MainCamera");
         gc = GameObject.FindGameObjectWithTag("GameController");
     }

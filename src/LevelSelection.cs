@@ -46,7 +46,6 @@ public class LevelSelection : MonoBehaviour {
             playerPrefz.setCurrentLevelMODE(2, 1);
             playerPrefz.setCurrentLevelMODE(3, 1);
         }
-        int flightOpen = playerPrefz.getCurrentLevelMODE(statics_.LEVELS_MODE);
         if (PlayerPrefs.GetInt("LevelOpen") <= 0) {
             PlayerPrefs.SetInt("LevelOpen", 1);
         }
@@ -54,8 +53,7 @@ public class LevelSelection : MonoBehaviour {
         if (PlayerPrefs.GetInt("LevelOpen") >= TOTAL_LEVELS + 1) {
             PlayerPrefs.SetInt("LevelOpen", TOTAL_LEVELS);
         }
-        // Unlocked buttons come from the per-mode value, not the clamped "LevelOpen".
-        levelOpen = flightOpen;
+        levelOpen = PlayerPrefs.GetInt("LevelOpen");
         Debug.Log(@"lvlopen:" + PlayerPrefs.GetInt("LevelOpen"));
     }
 

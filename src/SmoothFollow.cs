@@ -13,7 +13,6 @@ public class SmoothFollow : MonoBehaviour
 
     private void Start()
     {
-        Invoke("SetTarget", 0.5f);
     }
 
     public void SetTarget(Transform tar)

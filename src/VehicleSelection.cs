@@ -240,8 +240,9 @@ public class VehicleSelection : MonoBehaviour {
 					garageMenuController.instance.showWatchVideoPanel(true);
 					print ("Transaction declined, insufficent funds.");
 				}
-			} else {
-				vehicles[currentIndex].selected = false;
+			}
+			if(vehicles[currentIndex].purchased){
+				vehicles[index].selected = index == selectedVehicle;
 			}
 		}
 		updateButtons ();
@@ -307,6 +308,7 @@ public class VehicleSelection : MonoBehaviour {
 			selectButton.interactable = false;
 		} else {
 			purchaseButton.interactable = true;
+			selectButton.interactable = false;
 		}
 
 		// All weapon buttons are hidden, then one is shown per weapon of the displayed vehicle, so
@@ -407,6 +409,7 @@ public class VehicleSelection : MonoBehaviour {
 	public void selectWeapon(){
 		int index = pickedWeaponIndex;
 		if(vehicles[currentIndex].purchased && vehicles[currentIndex].weapons[index].purchased && !vehicles[currentIndex].weapons[index].selected){
+			vehicles [currentIndex].weapons [vehicles [currentIndex].lastUsedWeaponIndex].selected = false;
 			vehicles [currentIndex].weapons [index].selected = true;
 			vehicles [currentIndex].lastUsedWeaponIndex = index;
 			vehicles [currentIndex].lastUsedWeaponString = vehicles [currentIndex].name + "/last selected weapon/" + vehicles [currentIndex].weapons [index].name;

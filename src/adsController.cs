@@ -73,9 +73,6 @@ public class adsController : MonoBehaviour, IInterstitialAdListener, IBannerAdLi
 
     public void onRewardedVideoClosed(bool finished)
     {   
-        // Rewards on every close whatever finished is. onRewardedVideoFinished also rewards, so
-        // one video can call reward twice.
-        reward();
         print("Video closed");
     }
 

@@ -20,6 +20,8 @@ public class canvas_ : MonoBehaviour
 	void Start ()
 	{
 		playerController = hero.GetComponent<player_controller> ();
+		anim = hero.GetComponentInChildren<Animator> ();
+		sm = FindObjectOfType<soundManager> ();
 	}
 
 	public void DRAW_WEAPON()
@@ -115,9 +117,6 @@ public class canvas_ : MonoBehaviour
 	}
 
 
-	/// <summary>
-	/// anim is never assigned in this class, so it must be set before crouch is used.
-	/// </summary>
 	public void crouch()
     {
 		if (toggle_crouch==false)

@@ -68,10 +68,6 @@ public class controller_garage : MonoBehaviour {
 		PlayStopAllParts(false);
 
 
-		//test
-		playerPrefz.setCash(20);
-
-
 
 		cashT.text=playerPrefz.getCash().ToString();
 		applyPaintT.text="Apply new paint for "+playerPrefz.rateListPaint+"$";

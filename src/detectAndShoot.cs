@@ -42,8 +42,7 @@ public class detectAndShoot : MonoBehaviour
         RaycastHit rhit;
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         rhit = new RaycastHit();
-        // 11 here is a layer mask, a bit mask rather than a layer index.
-        if (Physics.Raycast(ray, out rhit, 5000, 11))
+        if (Physics.Raycast(ray, out rhit, 5000, 1 << 11))
         {
             print(rhit.collider.gameObject);
             PRESENT_TARGET = rhit.point;
@@ -76,7 +75,7 @@ public class detectAndShoot : MonoBehaviour
             }
             // scale to 1/10
             float vr = hitt.transform.localScale.x / 10f;
-            iTween.ScaleTo(hitt, iTween.Hash("x", vr, "y", vr, "z", vr, "time", 1.0f, "easetype", iTween.EaseType.linear, "isLocal", true));
+            iTween.ScaleTo(hitt, iTween.Hash("x", vr, "y", vr, "z", vr, "time", 1.0f, "easetype", iTween.EaseType.linear, "isLocal", true, "oncomplete", "recover", "oncompletetarget", gameObject, "oncompleteparams", hitt));
         }
         else
         {

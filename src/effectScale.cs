@@ -29,7 +29,7 @@ else if(type==effects.arrowEffect)
 	origX=this.gameObject.transform.localPosition.x;
 	origY=this.gameObject.transform.localPosition.y;
 	iTween.MoveTo (this.gameObject, iTween.Hash ("x", origX +offsetX, "y", origY +offsetY, "time",time,
-		"easetype",easeT,
+		"easetype",easeT, "islocal",true,
 			"looptype", iTween.LoopType.pingPong));
 	}
 }

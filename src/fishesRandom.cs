@@ -27,8 +27,8 @@ public class fishesRandom : MonoBehaviour {
             for (int _ = 0; _ < fishes.Length; _++)
             {
                 // Speed is re-rolled every frame, so fish move forward at an uneven 0.01 to 0.1
-                // units per frame.
-                fishes[_].transform.Translate(Vector3.forward * Time.timeScale * Random.Range(0.01f,0.1f));
+                // units per second.
+                fishes[_].transform.Translate(Vector3.forward * Time.deltaTime * Random.Range(0.01f,0.1f));
             }
         }
         

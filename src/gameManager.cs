@@ -127,7 +127,7 @@ public class gameManager : MonoBehaviour {
 				HoverCashText.text = "Cash: " + totalCashEarned.ToString ();
 				cashEarned.text = totalCashEarned.ToString ();
 			}
-			numberOfKills.text = scoresToWin.ToString ();
+			numberOfKills.text = scores.ToString ();
 
 			// The gameOver check stops a win after a loss. Nothing here checks win, so each call
 			// that lands at or over the target saves again and adds totalCashEarned to the stored

@@ -35,9 +35,8 @@ public class gates : MonoBehaviour
         for(int i = 0; i < 200; i++)
         {
             yield return new WaitForSeconds(0.025f);
-            // The step grows each tick, 0, 4.3, 8.6 and so on; over 200 ticks that adds 4.3 times
-            // 19900, about 85570 units, across 5 seconds.
-            Camera.main.farClipPlane += i * 4.3f;
+            // 4.3 a tick; over 200 ticks that adds 860 units across 5 seconds.
+            Camera.main.farClipPlane += 4.3f;
         }
     }
 }

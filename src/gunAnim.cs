@@ -10,7 +10,7 @@ public class gunAnim : MonoBehaviour
     {
         // Bounces back and forth forever; fastTime is subtracted from the .15 s duration, so keep
         // it below .15.
-        iTween.MoveTo(gameObject, iTween.Hash(axiss, gameObject.transform.localPosition.x + .022f + fasla, "time",.15f - fastTime, "isLocal", true, "easetype", iTween.EaseType.easeInOutBounce, "looptype", iTween.LoopType.pingPong));
+        iTween.MoveTo(gameObject, iTween.Hash(axiss, gameObject.transform.localPosition["xyz".IndexOf(axiss)] + .022f + fasla, "time",.15f - fastTime, "isLocal", true, "easetype", iTween.EaseType.easeInOutBounce, "looptype", iTween.LoopType.pingPong));
     }
 
     // Update is called once per frame

@@ -85,7 +85,7 @@ public class gunner_ : MonoBehaviour
             rokett.transform.LookAt(currentTarget);
 
         rokett.GetComponent<bullet_off>().speedF = speed;
-        rokett.GetComponent<Rigidbody>().velocity = rokett.transform.forward * speed * Time.deltaTime;
+        rokett.GetComponent<Rigidbody>().velocity = rokett.transform.forward * speed;
 
 
         presentB = rokett;

@@ -72,6 +72,7 @@ public class heroStates : MonoBehaviour {
 		}
 
 		enemySoundManager = GameObject.Find ("enemySoundManager");
+		sm = FindObjectOfType<soundManager> ();
 	}
 
 	// Use this for initialization

@@ -18,8 +18,7 @@ public class hitbox : MonoBehaviour
         {
             if(col.GetComponent<Rigidbody>() != null)
             {
-                // The push uses a fixed 100; force is used only for the ragdoll throw.
-                col.GetComponent<Rigidbody>().AddForce(transform.forward * 100, ForceMode.Impulse);
+                col.GetComponent<Rigidbody>().AddForce(transform.forward * force, ForceMode.Impulse);
             }
             // DontRequireReceiver lets one hitbox hit turrets, characters and explosive objects
             // without errors when a receiver is missing.

@@ -361,6 +361,7 @@ public class inGameUiManager : MonoBehaviour {
 
 	public void mainmenuButton(){
 
+		Time.timeScale = 1;
 		Application.LoadLevel ("mainmenu");
 
 	}

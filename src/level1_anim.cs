@@ -19,8 +19,6 @@ public class level1_anim : MonoBehaviour
         // These delays run from Start, in parallel with cams1, so tuning them does not move the
         // camera cuts.
         Invoke("Herowalk", fheroWalk);
-        // No HeroKick method is shown here; the kick is played by on1 when the hero's walk ends.
-        Invoke("HeroKick", fheroKick);
         Invoke("enemyDown", fenemyDown);
         Invoke("tableBroke", fTableBroke);
         StartCoroutine(cams1());

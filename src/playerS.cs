@@ -12,10 +12,10 @@ public class playerS : MonoBehaviour {
         // Vertical input takes priority; horizontal input is read only when vertical is zero.
         if (Input.GetAxis("Vertical") != 0)
         {// head up down
-            gameObject.transform.Rotate(transform.localEulerAngles + Vector3.right * Time.timeScale * Input.GetAxis("Vertical") * 0.001f);
+            gameObject.transform.Rotate(Vector3.right * Time.timeScale * Input.GetAxis("Vertical") * 0.001f);
         }else if(Input.GetAxis("Horizontal") != 0)
         {// left right
-            gameObject.transform.Rotate(transform.localEulerAngles + Vector3.up * Time.timeScale * 0.001f);
+            gameObject.transform.Rotate(Vector3.up * Time.timeScale * Input.GetAxis("Horizontal") * 0.001f);
         }
         
     }

@@ -325,8 +325,7 @@ public class player_controller : MonoBehaviour
 			if (!GameObject.Find("SOUNDS").transform.GetChild(0).GetComponent<AudioSource>().isPlaying)
 				GameObject.Find("SOUNDS").transform.GetChild(0).GetComponent<AudioSource>().Play();
 
-			// The layer mask is the literal 11, a bitmask of layers 0, 1 and 3, not layer 11.
-			if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, 10000f, 11))
+			if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, 10000f, 1 << 11))
 			{
 				print(hit.transform.name);
 				CurrentTarget = hit.point;

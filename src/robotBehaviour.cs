@@ -194,6 +194,10 @@ public class robotBehaviour : MonoBehaviour
         }
 
     }
+    void oneRocketFalse()
+    {
+        oneRocket = false;
+    }
     private void lookTowards(Transform target)
     {
         desiredVector = new Vector3(target.position.x - transform.position.x, transform.position.y, target.position.z - transform.position.z);

@@ -171,6 +171,10 @@ public class robotBehaviourAI : MonoBehaviour
         }
 
     }
+    void oneRocketFalse()
+    {
+        oneRocket = false;
+    }
     private void lookTowards(Transform target)
     {
         desiredVector = new Vector3(target.position.x - transform.position.x, transform.position.y, target.position.z - transform.position.z);

@@ -27,7 +27,14 @@ public class rocket_ : MonoBehaviour
         pooler = FindObjectOfType<torvonoPoolManager>();
     }
     public void Shoot()
-    {}
+    {
+        if (!continueShooting)
+        {
+            continueShooting = true;
+            StopAllCoroutines();
+            StartCoroutine(shoot1());
+        }
+    }
     public void stopShooting()
     {
         continueShooting = false;
@@ -66,7 +73,7 @@ public class rocket_ : MonoBehaviour
             bullet.transform.LookAt(currentTarget);
         }
         bullet.GetComponent<bullet_off>().speedF = speed;
-        bullet.GetComponent<Rigidbody>().velocity = bullet.transform.forward * speed * Time.deltaTime;
+        bullet.GetComponent<Rigidbody>().velocity = bullet.transform.forward * speed;
         presentB = bullet;
         // presentB holds only the latest bullet, so fires must be at least 0.09 s apart for each
         // one to be shown.

@@ -85,9 +85,9 @@ public class swim_controller_AI : MonoBehaviour {
         BREATH_meter_current = BREATH_meter_full;
         clr.init();
         if (clr.getColorBasic())
-            transform.GetChild(1).GetComponent<MeshRenderer>().materials[0] = clr.getColorBasic();
+            transform.GetChild(1).GetComponent<MeshRenderer>().material = clr.getColorBasic();
         if (clr.getColorJet())
-            transform.GetChild(1).GetChild(0).GetComponent<MeshRenderer>().materials[0] = clr.getColorJet();
+            transform.GetChild(1).GetChild(0).GetComponent<MeshRenderer>().material = clr.getColorJet();
 
         // Reading materials gives this renderer its own material instances, so each tint stays on
         // this swimmer.

@@ -19,7 +19,7 @@ public class trigger1 : MonoBehaviour
     }
     public void AddCollider()
     {
-
+        gameObject.AddComponent<SphereCollider>();
     }
     void WIN_()
     {

@@ -19,9 +19,9 @@ public class turret_gun_ : MonoBehaviour {
 	Rigidbody rb_t;
 	// Use this for initialization
 	void Start () {
-		// Scales by 3.14/1800, one tenth of degrees to radians. For example, 90 becomes 0.157.
-		minAngleX=minAngleX*3.14f/1800f;
-		maxAngleX=maxAngleX*3.14f/1800f;
+		// Degrees to radians.
+		minAngleX=minAngleX*3.14f/180f;
+		maxAngleX=maxAngleX*3.14f/180f;
 	}
 
 	/// <summary>
@@ -64,14 +64,14 @@ public class turret_gun_ : MonoBehaviour {
 	{
 		if(inRange)
 		{
-			desiredVector=new Vector3(target.position.x-weaponObject.position.x,weaponObject.position.y,target.position.z-weaponObject.position.z);
+			desiredVector=new Vector3(target.position.x-weaponObject.position.x,target.position.y-weaponObject.position.y,target.position.z-weaponObject.position.z);
 			desiredRotation=Quaternion.LookRotation(desiredVector);
 
 			desiredRotation.z=0;
 		}
 		else
 		{
-			desiredVector=new Vector3(transform.position.x-weaponObject.position.x,weaponObject.position.y,transform.position.z-weaponObject.position.z);
+			desiredVector=new Vector3(transform.position.x-weaponObject.position.x,transform.position.y-weaponObject.position.y,transform.position.z-weaponObject.position.z);
 			desiredRotation=Quaternion.LookRotation(desiredVector);
 			desiredRotation.x=0;
 			desiredRotation.z=0;

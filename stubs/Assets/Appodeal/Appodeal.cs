@@ -11,30 +11,31 @@ namespace AppodealAds.Unity.Api
         public const int BANNER_TOP = 4;
         public const int REWARDED_VIDEO = 8;
 
-        static IAppodealAdsClient client;
+        static IAppodealAdsClient made;
 
-        static IAppodealAdsClient Client
+        // The client the game's factory gives, made on first use and kept for the app's life.
+        public static IAppodealAdsClient client
         {
-            get { return client ?? (client = AppodealAdsClientFactory.GetAppodealAdsClient()); }
+            get { return made ?? (made = AppodealAdsClientFactory.GetAppodealAdsClient()); }
         }
 
-        public static void disableLocationPermissionCheck() { Client.disableLocationPermissionCheck(); }
+        public static void disableLocationPermissionCheck() { client.disableLocationPermissionCheck(); }
 
-        public static void initialize(string appKey, int adTypes) { Client.initialize(appKey, adTypes); }
+        public static void initialize(string appKey, int adTypes) { client.initialize(appKey, adTypes); }
 
-        public static void cache(int adTypes) { Client.cache(adTypes); }
+        public static void cache(int adTypes) { client.cache(adTypes); }
 
-        public static bool isLoaded(int adTypes) { return Client.isLoaded(adTypes); }
+        public static bool isLoaded(int adTypes) { return client.isLoaded(adTypes); }
 
-        public static bool show(int adTypes) { return Client.show(adTypes); }
+        public static bool show(int adTypes) { return client.show(adTypes); }
 
-        public static void hide(int adTypes) { Client.hide(adTypes); }
+        public static void hide(int adTypes) { client.hide(adTypes); }
 
-        public static void setInterstitialCallbacks(IInterstitialAdListener listener) { Client.setInterstitialCallbacks(listener); }
+        public static void setInterstitialCallbacks(IInterstitialAdListener listener) { client.setInterstitialCallbacks(listener); }
 
-        public static void setRewardedVideoCallbacks(IRewardedVideoAdListener listener) { Client.setRewardedVideoCallbacks(listener); }
+        public static void setRewardedVideoCallbacks(IRewardedVideoAdListener listener) { client.setRewardedVideoCallbacks(listener); }
 
-        public static void setBannerCallbacks(IBannerAdListener listener) { Client.setBannerCallbacks(listener); }
+        public static void setBannerCallbacks(IBannerAdListener listener) { client.setBannerCallbacks(listener); }
     }
 }
 
@@ -83,8 +84,8 @@ namespace AppodealAds.Unity.Android
         IRewardedVideoAdListener videoListener;
         IBannerAdListener bannerListener;
         int loaded;
-        bool locationPermissionCheck = true;
-        int bannerShownAt;
+        public bool locationPermissionCheck { get; private set; } = true;
+        public int bannerShownAt { get; private set; }
 
         // A banner position stands for the banner type.
         static int Types(int adTypes)

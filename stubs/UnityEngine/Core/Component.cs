@@ -27,28 +27,23 @@ namespace UnityEngine
         internal void Refresh(bool goActive)
         {
             if (destroyed) return;
-            if (goActive)
+            if (goActive && !awoken)
             {
-                if (!awoken)
-                {
-                    awoken = true;
-                    Engine.Call(this, "Awake");
-                }
-                if (IsEnabled && !enableCalled && !destroyed)
-                {
-                    enableCalled = true;
-                    Engine.Call(this, "OnEnable");
-                }
+                awoken = true;
+                Engine.Call(this, "Awake");
             }
-            else
+            bool on = goActive && IsEnabled && !destroyed;
+            if (on && !enableCalled)
             {
-                if (enableCalled)
-                {
-                    enableCalled = false;
-                    Engine.Call(this, "OnDisable");
-                }
-                if (this is MonoBehaviour m) m.StopAllCoroutines();
+                enableCalled = true;
+                Engine.Call(this, "OnEnable");
             }
+            else if (!on && enableCalled)
+            {
+                enableCalled = false;
+                Engine.Call(this, "OnDisable");
+            }
+            if (!goActive && this is MonoBehaviour m) m.StopAllCoroutines();
         }
 
         public bool CompareTag(string tag) { return gameObject.tag == tag; }
@@ -124,7 +119,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
         public Coroutine StartCoroutine(string methodName, object value)
         {
-            var routine = Engine.Invoke(this, methodName, value, true) as IEnumerator;
+            var routine = Engine.Invoke(this, methodName, value, false) as IEnumerator;
             if (routine == null) return null;
             Coroutine co = StartCoroutine(routine);
             if (co != null) co.methodName = methodName;

@@ -29,6 +29,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             foreach (GameObject go in GameObject.all) go.destroyed = true;
+            foreach (Component c in components) c.destroyed = true;
             GameObject.all.Clear();
             components.Clear();
             destroyQueue.Clear();
@@ -55,12 +56,12 @@ namespace UnityEngine
             return true;
         }
 
-        internal static object Invoke(MonoBehaviour mb, string method, object arg, bool logMissing)
+        internal static object Invoke(MonoBehaviour mb, string method, object arg, bool parameterless)
         {
             MethodInfo m = Find(mb.GetType(), method);
-            if (m == null)
+            if (m == null || parameterless && m.GetParameters().Length > 0)
             {
-                if (logMissing) Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + method + " couldn't be called.");
+                Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + method + " couldn't be called.");
                 return null;
             }
             return Run(mb, m, arg);
@@ -155,7 +156,8 @@ namespace UnityEngine
             GameObject root = CloneObjects(source, null, map, pairs);
             foreach (var (from, to) in pairs)
             {
-                foreach (FieldInfo f in Fields(from.GetType(), true))
+                // The hierarchy and local values of a transform were built by CloneObjects.
+                foreach (FieldInfo f in Fields(from.GetType(), true).Where(f => f.DeclaringType != typeof(Transform)))
                     f.SetValue(to, CopyValue(f.GetValue(from), map, 0));
                 if (from is Behaviour b) ((Behaviour)to).enabled = b.enabled;
                 to.OnCloned();
@@ -308,6 +310,7 @@ namespace UnityEngine
             }
             ResumeCoroutines(co => !co.atEndOfFrame && !co.atFixedUpdate);
             Message("LateUpdate");
+            Message("OnGUI");
             ResumeCoroutines(co => co.atEndOfFrame);
             foreach (var d in destroyQueue.Where(d => d.at <= Time.time).ToArray())
             {

@@ -12,7 +12,15 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public Material[] sharedMaterials { get { return (Material[])slots.Clone(); } set { slots = (Material[])value.Clone(); } }
         // Reading material(s) gives this renderer its own copy of a material the first time, as Unity does.
-        public Material material { get { return slots.Length > 0 ? Own(0) : null; } }
+        public Material material
+        {
+            get { return slots.Length > 0 ? Own(0) : null; }
+            set
+            {
+                if (slots.Length == 0) slots = new Material[1];
+                slots[0] = value;
+            }
+        }
         public Material[] materials
         {
             get
