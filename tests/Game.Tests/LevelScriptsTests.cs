@@ -38,6 +38,7 @@ public class LevelScriptsTests
     public void EachLevelScriptRunsFromItsTriggerOrCallerToItsResult()
     {
         Scenes.Start();
+        LevelSelection.freeMode = false;
         PlayerPrefs.SetInt("LevelNo", 1);
         Host.Open("Game_Play");
         GamePlayController gc = GamePlayController.instance;
