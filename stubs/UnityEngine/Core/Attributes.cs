@@ -18,7 +18,6 @@ namespace UnityEngine
 
     public class SpaceAttribute : PropertyAttribute
     {
-        public SpaceAttribute() { }
         public SpaceAttribute(float height) { }
     }
 
@@ -29,7 +28,6 @@ namespace UnityEngine
 
     public class TextAreaAttribute : PropertyAttribute
     {
-        public TextAreaAttribute() { }
         public TextAreaAttribute(int minLines, int maxLines) { }
     }
 
@@ -38,16 +36,10 @@ namespace UnityEngine
         public RangeAttribute(float min, float max) { }
     }
 
-    public class TooltipAttribute : PropertyAttribute
-    {
-        public TooltipAttribute(string tooltip) { }
-    }
-
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
         public Type m_Type0, m_Type1, m_Type2;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
     }
 }

@@ -51,11 +51,7 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key) { return Up(Key(key)); }
         public static bool GetButton(string buttonName) { return Held(Button(buttonName)); }
         public static bool GetButtonDown(string buttonName) { return Down(Button(buttonName)); }
-        public static bool GetButtonUp(string buttonName) { return Up(Button(buttonName)); }
-        public static bool GetMouseButton(int button) { return Held(Mouse(button)); }
         public static bool GetMouseButtonDown(int button) { return Down(Mouse(button)); }
-        public static bool GetMouseButtonUp(int button) { return Up(Mouse(button)); }
         public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0f; }
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
     }
 }

@@ -1,6 +1,5 @@
 // Stand-in for Unity's scene loading and Application (no Unity on these machines): a load happens at
 // the frame's end and the host lays out the scene's objects on sceneLoaded.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Events;
@@ -13,7 +12,6 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
-        public bool IsValid() { return name != null; }
     }
 
     public static class SceneManager
@@ -23,7 +21,6 @@ namespace UnityEngine.SceneManagement
         static (int index, AsyncOperation op)? pending;
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static int sceneCountInBuildSettings { get { return buildScenes.Count; } }
         public static Scene GetActiveScene() { return active; }
 
         internal static void Reset()
@@ -44,7 +41,6 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string sceneName) { Request(IndexOf(sceneName), null); }
         public static void LoadScene(int sceneBuildIndex) { Request(sceneBuildIndex, null); }
         public static AsyncOperation LoadSceneAsync(string sceneName) { return Request(IndexOf(sceneName), new AsyncOperation()); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return Request(sceneBuildIndex, new AsyncOperation()); }
 
         static AsyncOperation Request(int index, AsyncOperation op)
         {
@@ -80,7 +76,6 @@ namespace UnityEngine.SceneManagement
             foreach (GameObject go in GameObject.all.Where(g => g.transform.parent == null && !g.keptOnLoad && !g.isAsset).ToArray())
                 Engine.DestroyNow(go);
             active = new Scene { name = buildScenes[index], buildIndex = index };
-            Time.timeSinceLevelLoad = 0;
             sceneLoaded?.Invoke(active, LoadSceneMode.Single);
         }
     }
@@ -106,10 +101,8 @@ namespace UnityEngine
 
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static int loadedLevel { get { return SceneManager.GetActiveScene().buildIndex; } }
-        public static string loadedLevelName { get { return SceneManager.GetActiveScene().name; } }
         public static void LoadLevel(int index) { SceneManager.LoadScene(index); }
         public static void LoadLevel(string name) { SceneManager.LoadScene(name); }
-        public static AsyncOperation LoadLevelAsync(int index) { return SceneManager.LoadSceneAsync(index); }
         public static AsyncOperation LoadLevelAsync(string levelName) { return SceneManager.LoadSceneAsync(levelName); }
         public static void Quit() { quitRequested = true; }
         public static void OpenURL(string url) { openedUrls.Add(url); }

@@ -14,30 +14,22 @@ namespace UnityEngine
         public static float fixedTime { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeSinceLevelLoad { get; internal set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static int frameCount { get; private set; }
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } }
-        public static float smoothDeltaTime { get { return frameDelta; } }
 
         internal static void Reset()
         {
             timeScale = 1f;
-            time = fixedTime = unscaledTime = timeSinceLevelLoad = unscaledDeltaTime = frameDelta = 0f;
+            time = fixedTime = unscaledTime = frameDelta = 0f;
             fixedDeltaTime = 0.02f;
-            frameCount = 0;
             inFixedStep = false;
         }
 
         internal static void Advance(float dt)
         {
-            frameCount++;
-            unscaledDeltaTime = dt;
             unscaledTime += dt;
             frameDelta = dt * timeScale;
             time += frameDelta;
-            timeSinceLevelLoad += frameDelta;
             fixedStepTime = time;
         }
 
@@ -64,13 +56,10 @@ namespace UnityEngine
             return values.TryGetValue(key, out object v) && v is T t ? t : defaultValue;
         }
         public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-        public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
         public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
         public static void SetInt(string key, int value) { values[key] = value; }
-        public static void SetFloat(string key, float value) { values[key] = value; }
         public static void SetString(string key, string value) { values[key] = value; }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
         public static void Save() { }
     }
@@ -89,7 +78,6 @@ namespace UnityEngine
         internal static readonly List<string> errors = new List<string>();
 
         public static void Log(object message) { Console.Out.WriteLine(message); }
-        public static void Log(object message, Object context) { Log(message); }
         public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
         public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message)
@@ -102,9 +90,7 @@ namespace UnityEngine
             errors.Add(exception.ToString());
             Console.Error.WriteLine(exception);
         }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 }

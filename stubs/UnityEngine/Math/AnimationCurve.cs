@@ -29,7 +29,6 @@ namespace UnityEngine
         readonly List<Keyframe> list = new List<Keyframe>();
 
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-        public AnimationCurve() { }
 
         public Keyframe[] keys
         {
@@ -41,30 +40,6 @@ namespace UnityEngine
                 list.AddRange(value);
                 list.Sort((p, q) => p.time.CompareTo(q.time));
             }
-        }
-
-        public int length => list.Count;
-        public Keyframe this[int index] => list[index];
-
-        // Index of the new key, or -1 when a key already sits at that time.
-        public int AddKey(Keyframe key)
-        {
-            int i = 0;
-            while (i < list.Count && list[i].time < key.time) i++;
-            if (i < list.Count && list[i].time == key.time) return -1;
-            list.Insert(i, key);
-            return i;
-        }
-
-        // Smooth tangent: the slope between the neighbouring keys (or the one neighbour at an end).
-        public int AddKey(float time, float value)
-        {
-            int i = AddKey(new Keyframe(time, value));
-            if (i < 0 || list.Count < 2) return i;
-            Keyframe a = list[Math.Max(i - 1, 0)], b = list[Math.Min(i + 1, list.Count - 1)];
-            float slope = (b.value - a.value) / (b.time - a.time);
-            list[i] = new Keyframe(time, value, slope, slope);
-            return i;
         }
 
         public float Evaluate(float time)

@@ -85,9 +85,6 @@ namespace UnityEngine
         }
     }
 
-    // No mesh here: a unit box scaled by the transform.
-    public class MeshCollider : Collider { }
-
     // A wheel is a ray under the car: it takes part in no query or message here.
     public class WheelCollider : Collider { }
 

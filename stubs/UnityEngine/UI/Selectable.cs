@@ -25,11 +25,8 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        float min, max = 1f, current;
-
-        public float minValue { get { return min; } set { min = value; this.value = current; } }
-        public float maxValue { get { return max; } set { max = value; this.value = current; } }
-        public float value { get { return current; } set { current = Mathf.Clamp(value, min, max); } }
+        float current;
+        public float value { get { return current; } set { current = Mathf.Clamp01(value); } }
     }
 
     public class Scrollbar : Selectable

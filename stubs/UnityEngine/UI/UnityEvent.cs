@@ -10,11 +10,7 @@ namespace UnityEngine.Events
         // A clone made by Instantiate gets its own copy of this list (the listeners wired so far).
         List<UnityAction> calls = new List<UnityAction>();
 
-        public UnityEvent() { }
-
         public void AddListener(UnityAction call) { calls.Add(call); }
-        public void RemoveListener(UnityAction call) { calls.RemoveAll(c => c == call); }
-        public void RemoveAllListeners() { calls.Clear(); }
 
         // Listeners added or removed while it runs take effect from the next Invoke.
         public void Invoke()
