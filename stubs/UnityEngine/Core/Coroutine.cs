@@ -47,10 +47,9 @@ namespace UnityEngine
         Func<bool> waiting;
         internal bool atEndOfFrame, atFixedUpdate;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            this.methodName = methodName;
             stack.Push(routine);
         }
 

@@ -90,14 +90,7 @@ namespace UnityEngine
         internal static bool Send(GameObject go, string method, object value)
         {
             bool received = false;
-            foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray())
-            {
-                MethodInfo m = Find(mb.GetType(), method);
-                if (m == null) continue;
-                received = true;
-                object result = Run(mb, m, value);
-                if (result is IEnumerator routine && mb.gameObject.activeInHierarchy) mb.StartCoroutine(routine);
-            }
+            foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray()) received |= Call(mb, method, value);
             return received;
         }
 
@@ -114,7 +107,7 @@ namespace UnityEngine
         {
             for (Type t = type; t != null && t != typeof(Component) && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(Declared))
-                    if (!serializedOnly || t.Assembly == engineAssembly || Serialized(f)) yield return f;
+                    if (!serializedOnly || !f.IsStatic && (t.Assembly == engineAssembly || Serialized(f))) yield return f;
         }
 
         static bool Serialized(FieldInfo f)
@@ -214,10 +207,7 @@ namespace UnityEngine
             Type t = value.GetType();
             if (depth > 7 || !SerializableClass(t)) return value;
             object clone = Activator.CreateInstance(t, true);
-            for (Type s = t; s != null && s != typeof(object); s = s.BaseType)
-                foreach (FieldInfo f in s.GetFields(Declared))
-                    if (!f.IsStatic && (s.Assembly == engineAssembly || Serialized(f)))
-                        f.SetValue(clone, CopyValue(f.GetValue(value), map, depth + 1));
+            foreach (FieldInfo f in Fields(t, true)) f.SetValue(clone, CopyValue(f.GetValue(value), map, depth + 1));
             return clone;
         }
 
@@ -261,7 +251,7 @@ namespace UnityEngine
         static void StartPending()
         {
             foreach (Component c in Live())
-                if (!c.started && c is MonoBehaviour && c.Running)
+                if (!c.started && c is MonoBehaviour)
                 {
                     c.started = true;
                     Call(c, "Start");
@@ -271,7 +261,7 @@ namespace UnityEngine
         static void Message(string name)
         {
             foreach (Component c in Live())
-                if (c.started && c.Running) Call(c, name);
+                if (c.started) Call(c, name);
         }
 
         static void ResumeCoroutines(Func<Coroutine, bool> which)
