@@ -103,19 +103,7 @@ namespace GameStart
 
             // Next from the paint panel shows the level canvas and asks its LevelSelection for an ad.
             setting.mainCanvas = Child("LevelCanvas", canvas, false);
-            setting.mainCanvas.AddComponent<AudioSource>();
-            var levels = setting.mainCanvas.AddComponent<LevelSelection>();
-            levels.bsound = Host.Asset<AudioClip>("button");
-            levels.bg = Child("Background", setting.mainCanvas);
-            levels.loading = Child("Loading", setting.mainCanvas, false);
-            levels.levelBtn = new GameObject[levels.TOTAL_LEVELS];
-            for (int i = 0; i < levels.levelBtn.Length; i++)
-            {
-                int level = i + 1;
-                Button button = Button("Level" + level, setting.mainCanvas, () => levels.OnBtnLevel(level));
-                button.interactable = false;
-                levels.levelBtn[i] = button.gameObject;
-            }
+            Levels(setting.mainCanvas, setting.mainCanvas);
             return garage;
         }
 

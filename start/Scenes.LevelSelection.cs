@@ -11,11 +11,9 @@ namespace GameStart
         {
             GameObject canvas = Root("Canvas");
             canvas.AddComponent<Canvas>();
-            canvas.AddComponent<AudioSource>();
-            var selection = canvas.AddComponent<LevelSelection>();
-            selection.bsound = Host.Asset<AudioClip>("button");
-            selection.bg = Child("Background", canvas);
-            selection.loading = Child("Loading", canvas, false);
+            GameObject levelPanel = Child("LevelPanel", canvas, false);
+            LevelSelection selection = Levels(canvas, levelPanel);
+            selection.LevelSelectionPanel = levelPanel;
             selection._rot_characters = Root("Characters");
             selection._rot_jets = Root("Jets");
             Button("Left", canvas, selection.left1);
@@ -24,16 +22,26 @@ namespace GameStart
             selection.ModeSelectionPanel = Child("ModePanel", canvas);
             Button("Free", selection.ModeSelectionPanel, () => selection.ModeButton(1));
             Button("Campaign", selection.ModeSelectionPanel, () => selection.ModeButton(2));
+        }
 
-            selection.LevelSelectionPanel = Child("LevelPanel", canvas, false);
-            selection.levelBtn = new GameObject[selection.TOTAL_LEVELS];
-            for (int i = 0; i < selection.levelBtn.Length; i++)
+        // A LevelSelection on canvas with its button sound, background and loading panel, and its
+        // level buttons under buttons, shut until it opens them.
+        static LevelSelection Levels(GameObject canvas, GameObject buttons)
+        {
+            canvas.AddComponent<AudioSource>();
+            var levels = canvas.AddComponent<LevelSelection>();
+            levels.bsound = Host.Asset<AudioClip>("button");
+            levels.bg = Child("Background", canvas);
+            levels.loading = Child("Loading", canvas, false);
+            levels.levelBtn = new GameObject[levels.TOTAL_LEVELS];
+            for (int i = 0; i < levels.levelBtn.Length; i++)
             {
                 int level = i + 1;
-                Button button = Button("Level" + level, selection.LevelSelectionPanel, () => selection.OnBtnLevel(level));
+                Button button = Button("Level" + level, buttons, () => levels.OnBtnLevel(level));
                 button.interactable = false;
-                selection.levelBtn[i] = button.gameObject;
+                levels.levelBtn[i] = button.gameObject;
             }
+            return levels;
         }
     }
 }

@@ -9,9 +9,7 @@ namespace GameStart
     {
         static partial void ObjectiveScene()
         {
-            GameObject camera = Root("Main Camera");
-            camera.tag = "MainCamera";
-            camera.AddComponent<Camera>();
+            GameObject camera = MainCamera().gameObject;
             camera.AddComponent<SmoothFollow>();
 
             GameObject canvas = Root("Canvas");

@@ -78,6 +78,14 @@ namespace GameStart
             return button;
         }
 
+        // The camera that Camera.main finds.
+        public static Camera MainCamera()
+        {
+            GameObject camera = Root("Main Camera");
+            camera.tag = "MainCamera";
+            return camera.AddComponent<Camera>();
+        }
+
         static void Splash()
         {
             GameObject canvas = Root("Canvas");

@@ -134,10 +134,7 @@ public class ChaseTests
         Scenes.Build(() =>
         {
             game = SwimTests.GameController();
-            GameObject camera = Scenes.Root("Main Camera");
-            camera.tag = "MainCamera";
-            camera.AddComponent<Camera>();
-            camera.AddComponent<ThirdPersonOrbitCamBasic>();
+            Scenes.MainCamera().gameObject.AddComponent<ThirdPersonOrbitCamBasic>();
             GameObject hero = Scenes.Root("Hero");
             hero.tag = "Player";
             hero.AddComponent<CharacterController>();

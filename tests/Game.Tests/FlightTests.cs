@@ -5,13 +5,6 @@ using Xunit;
 
 public class FlightTests
 {
-    static Camera MainCamera()
-    {
-        GameObject camera = Scenes.Root("Main Camera");
-        camera.tag = "MainCamera";
-        return camera.AddComponent<Camera>();
-    }
-
     static GameObject Flyer()
     {
         GameObject flyer = Scenes.Root("Flyer");
@@ -31,7 +24,7 @@ public class FlightTests
         Material sky = new Material(Shader.Find("Skybox/Blended"));
         Scenes.Build(() =>
         {
-            MainCamera();
+            Scenes.MainCamera();
             GameObject craft = Scenes.Root("Aero");
             craft.AddComponent<AudioSource>();
             aero = craft.AddComponent<aero_torvono>();
@@ -105,7 +98,7 @@ public class FlightTests
         Scenes.Build(() =>
         {
             game = SwimTests.GameController();
-            MainCamera();
+            Scenes.MainCamera();
             flyer = Flyer();
             GameObject near = Scenes.Root("NearGate");
             near.transform.position = new Vector3(0, 0, 5);

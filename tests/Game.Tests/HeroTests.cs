@@ -40,11 +40,9 @@ public class HeroTests
 
     static void MainCamera()
     {
-        GameObject cam = Scenes.Root("Main Camera");
-        cam.tag = "MainCamera";
+        GameObject cam = Scenes.MainCamera().gameObject;
         cam.transform.position = new Vector3(0, 1.5f, -5);
         cam.AddComponent<ThirdPersonOrbitCamBasic>();
-        cam.AddComponent<Camera>();
     }
 
     // The camera behind the hero, the SOUNDS sources, the hero (controller, shrink list, IK, chase)
