@@ -19,6 +19,7 @@ public class pro_gameplay_selection : MonoBehaviour
     string nameTTrig = "T_TRIG";
     void Awake()
     {
+        currentIndex = statics_.CURRENT_ROBOT_CAR;
         MAIN_CAR = sets[currentIndex].transform.GetChild(carIndex).gameObject;
         MAIN_ROBOT = sets[currentIndex].transform.GetChild(robotIndex).gameObject;
         eTargetTransform = MAIN_ROBOT.transform.Find(nameTTrig);

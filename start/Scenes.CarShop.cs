@@ -1,6 +1,6 @@
 // The car shop scene: the shop canvas (purchase_m: one car shown at a time, the arrows, cash,
-// Purchase with its Yes/No panel, Select) with Campaign, and the mode canvas (ui_mod) with the
-// three modes and Back.
+// Purchase with its Yes/No panel, Select) with ui_mod's Campaign, Garage, LevelSelection and
+// MainMenu, and the mode canvas (ui_mod) with the three modes and Back.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -14,7 +14,7 @@ namespace GameStart
             canvas.AddComponent<Canvas>();
             var shop = canvas.AddComponent<purchase_m>();
             shop.purchaseModule = true;
-            shop.BACK_TO_SCENE_NUM = 4;
+            shop.BACK_TO_SCENE_NUM = 3; // levelSelection
             shop.list = new GameObject[shop.arrayP.Length];
             for (int i = 0; i < shop.list.Length; i++) shop.list[i] = Child("Car" + i, canvas);
             shop.cashT = Child("Cash", canvas).AddComponent<Text>();
@@ -32,6 +32,9 @@ namespace GameStart
             menu.canvas1 = canvas;
             menu.canvas2 = modes;
             Button("Campaign", canvas, menu.campaign);
+            Button("Garage", canvas, menu.garage);
+            Button("LevelSelection", canvas, menu.selection);
+            Button("MainMenu", canvas, menu.mainMenu);
             for (int i = 1; i <= 3; i++)
             {
                 int mode = i;

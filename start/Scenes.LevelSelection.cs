@@ -1,5 +1,6 @@
 // The level selection scene: the mode panel (free or campaign), the level buttons (shut until
-// LevelSelection opens them), the character and jet carousels with their arrows, and the loading panel.
+// LevelSelection opens them), the character and jet carousels with their arrows, Back, and the
+// loading panel.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -18,6 +19,7 @@ namespace GameStart
             selection._rot_jets = Root("Jets");
             Button("Left", canvas, selection.left1);
             Button("Right", canvas, selection.right1);
+            selection.backBtn = Button("Back", canvas, selection.OnBtnBack).gameObject;
 
             selection.ModeSelectionPanel = Child("ModePanel", canvas);
             Button("Free", selection.ModeSelectionPanel, () => selection.ModeButton(1));

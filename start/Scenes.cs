@@ -13,7 +13,7 @@ namespace GameStart
     {
         public static readonly string[] BuildOrder =
         {
-            "splash", "levelSelection", "garage", "carShop", "mainmenu", "Objective_Scene", "Game_Play"
+            "splash", "carShop", "garage", "levelSelection", "Game_Play", "mainmenu", "Objective_Scene"
         };
 
         static readonly List<GameObject> roots = new List<GameObject>();

@@ -32,6 +32,8 @@ public class LevelSelectionTests
 
         Assert.True(Host.Click(GameObject.Find("Canvas/Play")));
         Host.Step();
+        Assert.True(Host.Click(GameObject.Find("Canvas/LevelSelection")));
+        Host.Step();
         Assert.Equal("levelSelection", SceneManager.GetActiveScene().name);
         Assert.False(Shown("Canvas/LevelPanel"));
         Assert.True(Host.Click(GameObject.Find("Canvas/ModePanel/Campaign")));
@@ -90,7 +92,8 @@ public class LevelSelectionTests
         Assert.True(LevelSelection.freeMode);
         Assert.True(Shown("Canvas/Loading"));
         Host.Step();
-        Assert.Equal("garage", SceneManager.GetActiveScene().name);
+        Assert.Equal("Game_Play", SceneManager.GetActiveScene().name);
+        Host.Step();
         Assert.Empty(Host.Errors);
     }
 }

@@ -39,6 +39,7 @@ public class TransformWeaponsTests
         Scenes.Start();
         playerPrefz.setCurrentLevel(1);
         statics_.LEVELS_MODE = 1;
+        statics_.CURRENT_ROBOT_CAR = 0;
         pro_gameplay_selection sel = null;
         GamePlayUIController ui = null;
         GameObject car = null, anim = null, robot = null, enemy = null;
