@@ -6,6 +6,7 @@ using UnityEngine.UI;
 /// shows either the next button or the video button depending on whether the car is unlocked.
 /// </summary>
 public class Garage_setting : MonoBehaviour {
+	public static Garage_setting instance;
 	[Header("Add your Vehicles")]
 	public GameObject[] vehicle;
 	[Header("Number Changeables")]
@@ -49,6 +50,7 @@ public class Garage_setting : MonoBehaviour {
 
 	void Awake()
 	{
+		instance = this;
 		// This first-run default runs only while playerPrefz.once is false. Only car 0 starts
 		// unlocked.
 		if (!playerPrefz.once) {
@@ -245,6 +247,7 @@ public class Garage_setting : MonoBehaviour {
 		Time.timeScale = 1;
 		try
 		{
+			adsController.instance.showRewardedVideo();
 		}
 		catch 
 		{

@@ -181,6 +181,10 @@ public class adsController : MonoBehaviour, IInterstitialAdListener, IBannerAdLi
         {
             vehicleHealth.instance.increaseHealth();
         }
+        if (Garage_setting.instance)
+        {
+            Garage_setting.instance.ShowVideoReward();
+        }
         // Set even when none of the managers exist.
         awarded = true;
         print("Rewarded.");

@@ -51,53 +51,45 @@ public class AdsTests
         ads.showHideBanner(false);
         Assert.Equal(0, client.bannerShownAt);
 
-        // A loaded interstitial plays; with none loaded, one is cached and the custom one covers the UI Panel.
+        // A loaded interstitial plays and the SDK's automatic caching loads the next, so a second plays too.
         ads.showInterstitial();
-        Assert.False(Appodeal.isLoaded(Appodeal.INTERSTITIAL));
-        Assert.False(customAds.instance.interstitialsShown);
-        Assert.True(uiPanel.activeSelf);
         ads.showInterstitial();
         Assert.True(Appodeal.isLoaded(Appodeal.INTERSTITIAL));
-        Assert.True(customAds.instance.interstitialsShown);
-        Assert.False(uiPanel.activeSelf);
+        Assert.False(customAds.instance.interstitialsShown);
+        Assert.True(uiPanel.activeSelf);
 
         Assert.True(Host.Click(GameObject.Find("Garage/WatchVideoPanel/WatchVideo")));
         Assert.Equal(1500, playerPrefz.getCash());
         Assert.Equal("1500", GameObject.Find("Garage/Cash").GetComponent<Text>().text);
         Assert.False(menu.watchVideoPanel.activeSelf);
-        Assert.False(Appodeal.isLoaded(Appodeal.REWARDED_VIDEO));
         Host.Step();
         Assert.Empty(Host.Errors);
     }
 
     [Fact]
-    public void RewardedVideoRevivesALostLevel()
+    public void AfterTheVehicleShopsVideoASecondRewardedVideoRevivesALostLevel()
     {
         Scenes.Start();
-        inGameUiManager ui = null;
+        playerPrefz.setCash(4);
+        Host.Open("garage");
+        Host.Step();
+        foreach (string button in new[] { "Hub/Vehicles", "Vehicles/Canvas/MainPanel/Next", "Vehicles/Canvas/MainPanel/Purchase", "Vehicles/Canvas/WatchVideoPanel/Watch" })
+            Assert.True(Host.Click(GameObject.Find("GarageMain/" + button)));
+        Assert.Equal(1004, playerPrefz.getCash());
+
+        Host.Open("Game_Play");
+        inGameUiManager ui = inGameUiManager.instance;
         TimeController clock = null;
         vehicleHealth car = null;
         Scenes.Build(() =>
         {
-            Scenes.Ads();
-            GameObject canvas = Scenes.Root("Canvas");
-            ui = canvas.AddComponent<inGameUiManager>();
-            ui.cfPanel = Scenes.Child("CF", canvas);
-            ui.objectivePanel = Scenes.Child("Objective", canvas, false);
-            ui.losePanel = Scenes.Child("Lose", canvas, false);
-            ui.gameOverPanel = Scenes.Child("GameOver", canvas, false);
-            ui.gameOverPanelRewardedVideo = Scenes.Child("GameOverVideo", canvas, false);
-            Scenes.Button("WatchVideo", ui.gameOverPanelRewardedVideo, ui.watchVideoButton);
-            ui.loseText = Scenes.Child("LoseText", canvas).AddComponent<Text>();
-            ui.gameoverText = Scenes.Child("GameOverText", canvas).AddComponent<Text>();
-            ui.gameoverTextRewardVideo = Scenes.Child("VideoText", canvas).AddComponent<Text>();
-            clock = canvas.AddComponent<TimeController>();
+            clock = Scenes.Root("Timer").AddComponent<TimeController>();
             clock.maxTime = 3;
-            clock.timeText = Scenes.Child("Time", canvas).AddComponent<Text>();
+            clock.timeText = Scenes.Child("Time", clock.gameObject).AddComponent<Text>();
             GameObject vehicle = Scenes.Root("Car");
             car = vehicle.AddComponent<vehicleHealth>();
             car.maxHealth = 100;
-            car.healthBar = Scenes.Child("HealthBar", canvas).AddComponent<Image>();
+            car.healthBar = Scenes.Child("HealthBar", vehicle).AddComponent<Image>();
             car.explosion = vehicle.AddComponent<ParticleSystem>();
             car.vehicleController = vehicle.AddComponent<RCC_CarControllerV3>();
         });
@@ -110,7 +102,7 @@ public class AdsTests
         Host.Step();
         Assert.True(car.destroyed);
 
-        Assert.True(Host.Click(GameObject.Find("Canvas/GameOverVideo/WatchVideo")));
+        Assert.True(Host.Click(GameObject.Find("Canvas/GameOverVideoPanel/WatchVideo")));
         Assert.False(ui.losePanel.activeSelf);
         Assert.False(ui.gameOverPanel.activeSelf);
         Assert.False(ui.gameOverPanelRewardedVideo.activeSelf);
@@ -120,6 +112,7 @@ public class AdsTests
         Assert.Equal(1f, Time.timeScale);
         Host.Run(1.05f);
         Assert.Equal("2 / 3", clock.timeText.text);
+        Assert.Equal(1004, playerPrefz.getCash());
         Assert.Empty(Host.Errors);
     }
 

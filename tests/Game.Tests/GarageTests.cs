@@ -37,8 +37,9 @@ public class GarageTests
         Assert.False(Get("CarChoice/Canvas/Next").activeSelf);
         Assert.True(Get("CarChoice/Canvas/Video").activeSelf);
         Assert.Equal(0, playerPrefz.getCar());
-        Get("CarChoice").GetComponent<Garage_setting>().ShowVideoReward(); // the rewarded video's unlock
+        Assert.True(Click("CarChoice/Canvas/Video")); // the rewarded video unlocks it
         Assert.Equal(1, playerPrefz.getCar());
+        Assert.False(Get("CarChoice/Canvas/Video").activeSelf);
         Assert.True(Click("CarChoice/Canvas/Next"));
         Assert.False(Get("CarChoice/Canvas/CarPanel").activeSelf);
         Assert.Equal(Color.blue, Get("CarChoice/Canvas/PaintPanel/Paint2").GetComponent<Image>().color);

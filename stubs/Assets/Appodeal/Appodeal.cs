@@ -112,7 +112,8 @@ namespace AppodealAds.Unity.Android
             return types != 0 && (loaded & types) == types;
         }
 
-        // Interstitials and videos are used up by a showing; a banner stays up until hidden.
+        // Interstitials and videos are used up by a showing, and the SDK's automatic caching (which
+        // the game leaves on) loads the next; a banner stays up until hidden.
         public bool show(int adTypes)
         {
             if (!isLoaded(adTypes)) return false;
@@ -135,6 +136,7 @@ namespace AppodealAds.Unity.Android
                 bannerShownAt = adTypes & (Appodeal.BANNER | Appodeal.BANNER_TOP);
                 bannerListener?.onBannerShown();
             }
+            cache(types & (Appodeal.INTERSTITIAL | Appodeal.REWARDED_VIDEO));
             return true;
         }
 
