@@ -43,6 +43,7 @@ public class robotBehaviour : MonoBehaviour
     void Start()
     {
         gunScript = gameObject.GetComponentInChildren<gunner_>();
+        rocketScript = gameObject.GetComponentInChildren<rocket_>();
         lr = GetComponent<LineRenderer>();
         anim = gameObject.GetComponentInChildren<Animator>();
         mb_char = GetComponent<MoveBehaviour>();

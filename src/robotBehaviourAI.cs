@@ -42,6 +42,7 @@ public class robotBehaviourAI : MonoBehaviour
     {
         navAgent = GetComponent<NavMeshAgent>();
         gunScript = gameObject.GetComponentInChildren<gunner_>();
+        rocketScript = gameObject.GetComponentInChildren<rocket_>();
         anim = gameObject.GetComponentInChildren<Animator>();
         anim.SetLayerWeight(3, 0);
         // Speed 2 starts the enemy in its moving animation.

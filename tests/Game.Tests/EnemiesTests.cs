@@ -291,6 +291,25 @@ public class EnemiesTests
     }
 
     [Fact]
+    public void EnemyRobotLaunchesRocketsOnItsAnimationEvent()
+    {
+        Scenes.Start();
+        robotBehaviourAI robot = null;
+        Scenes.Build(() =>
+        {
+            var pool = Scenes.Root("PoolManager").AddComponent<torvonoPoolManager>();
+            pool.bullet1 = Shot(true);
+            pool.arrayAll = new[] { new torvonoPoolManager.bullets { size1 = new GameObject[5] } };
+            robot = Enemy<robotBehaviourAI>("RobotAI", new Vector3(0, 0, -20));
+            Scenes.Child("Gun", robot.gameObject).AddComponent<gunner_>();
+            TransformWeaponsTests.Rockets(robot.gameObject);
+            statics_.protaganistTarget = Scenes.Root("Hero").transform;
+        });
+        Host.Step();
+        TransformWeaponsTests.FireRockets(robot);
+    }
+
+    [Fact]
     public void SkyEnemiesComeUpHighAndFireTurretsAimAtTheActiveFormAndTheirShotsHomeOnThePlayer()
     {
         Scenes.Start();

@@ -33,6 +33,35 @@ public class TransformWeaponsTests
 
     static void Press(string button) { Press(down => Host.SetButton(button, down)); }
 
+    // A robot's rocket launcher: a pooled rocket every 0.5 s at 40.
+    internal static void Rockets(GameObject robot)
+    {
+        var rocket = Scenes.Child("Rockets", robot).AddComponent<rocket_>();
+        rocket.spawnPoint = rocket.transform;
+        rocket.time1 = 0.5f;
+        rocket.speed = 40;
+    }
+
+    // projectRocket sent twice within timeAfterOneRocket (1 s), as the rocket animation's event does:
+    // one launch, rockets at 0.5 s and 1 s at their speed, and once oneRocketFalse has run a rocket is allowed again.
+    internal static void FireRockets(Component robot)
+    {
+        robot.SendMessage("projectRocket");
+        Host.Run(0.3f);
+        robot.SendMessage("projectRocket");
+        Host.Run(1f);
+        Assert.Equal(2, Object.FindObjectOfType<torvonoPoolManager>().arrayAll[0].size1.Count(r => r && Mathf.Approximately(r.GetComponent<Rigidbody>().velocity.magnitude, 40)));
+        Assert.False(RocketHeld(robot));
+        robot.SendMessage("projectRocket");
+        Assert.True(RocketHeld(robot));
+        Assert.Empty(Host.Errors);
+    }
+
+    static bool RocketHeld(Component robot)
+    {
+        return (bool)robot.GetType().GetField("oneRocket", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(robot);
+    }
+
     [Fact]
     public void CarTurnsRobotThatTargetsShootsPunchesAndKicksThenTurnsBackToCar()
     {
@@ -80,6 +109,7 @@ public class TransformWeaponsTests
             gun.transform.localPosition = Vector3.up;
             gun.time1 = 0.2f;
             gun.speed = 20;
+            Rockets(robot);
             foreach (float z in new[] { 60f, 30f })
             {
                 enemy = Scenes.Root("Enemy");
@@ -114,6 +144,7 @@ public class TransformWeaponsTests
         Assert.Equal(2f, (shot.transform.position - from).magnitude, 2);
         Assert.True(shot.transform.position.z > from.z);
         Host.SetButton("b1", false);
+        FireRockets(robot.GetComponent<robotBehaviour>());
 
         Press("b2");
         Assert.StartsWith("punch", CurrentState(robot));
