@@ -48,7 +48,7 @@ public class checkPoint : MonoBehaviour {
     }
     void init()
     {
-        if(playerPrefz.getCurrentLevel()== 1)      number_of_checkpoints = 8;
+        number_of_checkpoints = playerPrefz.getCurrentLevel() == 1 ? 8 : 9;
     }
     void setNewPoint()
     {

@@ -1,7 +1,8 @@
 // The level scene: the HUD canvas (inGameUiManager with its touch-control, pause, lose, game over,
 // rewarded video, win and objective panels, and GamePlayController's result panels), the
 // GamePlayUIController with its control sets and fade, and the GameController (GamePlayController)
-// with the level objects, the levels' enemy groups and its sounds.
+// with the level objects, the levels' enemy groups and its sounds, and the main camera that follows
+// the player (VehicleCamera).
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -64,6 +65,8 @@ namespace GameStart
             game.E_nextButton = Child("Next", checkpoints);
             game.E_textPoints = Child("PointsText", checkpoints).AddComponent<Text>();
             game.E_textEnd = Child("EndText", checkpoints).AddComponent<Text>();
+            game.E_mainCamera = MainCamera().gameObject;
+            game.E_mainCamera.AddComponent<VehicleCamera>();
             GamePlayPanel("Crash", game.allPanels, hud);
             GameObject evade = Child("Evade", game.allPanels);
             evade.transform.localScale = Vector3.zero;

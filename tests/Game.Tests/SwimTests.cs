@@ -29,24 +29,24 @@ public class SwimTests
         game.E_nextButton = Scenes.Child("Next", root, false);
         game.E_textPoints = Scenes.Child("EPoints", root).AddComponent<Text>();
         game.E_textEnd = Scenes.Child("EEnd", root).AddComponent<Text>();
-        game.E_mainCamera = Scenes.Child("RaceCamera", root);
-        game.E_mainCamera.AddComponent<VehicleCamera>();
         return game;
     }
 
-    // Eight rings' points 20 apart along z (level 1 counts 8), a diver and an AI swimmer behind them.
-    static void Race(out swim_controller diver, out swim_controller_AI ai, out GameObject ring, out GamePlayController game)
+    // Game_Play as laid out for the level, with nine rings' points 20 apart along z (level 1 counts
+    // 8), a diver and an AI swimmer behind them.
+    static void Race(int level, out swim_controller diver, out swim_controller_AI ai, out GameObject ring, out GamePlayController game)
     {
+        playerPrefz.setCurrentLevel(level);
+        Host.Open("Game_Play");
         swim_controller d = null;
         swim_controller_AI a = null;
         GameObject r = null;
-        GamePlayController g = null;
+        GamePlayController g = GamePlayController.instance;
         Scenes.Build(() =>
         {
-            g = GameController();
             GameObject course = Scenes.Root("Course");
-            var points = new Transform[8];
-            for (int i = 0; i < 8; i++)
+            var points = new Transform[9];
+            for (int i = 0; i < 9; i++)
             {
                 points[i] = Scenes.Child("point", Scenes.Child("ring" + i, course)).transform;
                 points[i].position = new Vector3(0, 0, 20 * i);
@@ -108,9 +108,8 @@ public class SwimTests
     public void DiverSwimsAndSteersPassesEachRingAndFinishesFirstAheadOfTheTintedAISwimmer()
     {
         Scenes.Start();
-        playerPrefz.setCurrentLevel(1);
         LevelSelection.JET = 1;
-        Race(out swim_controller diver, out swim_controller_AI ai, out GameObject ring, out GamePlayController game);
+        Race(1, out swim_controller diver, out swim_controller_AI ai, out GameObject ring, out GamePlayController game);
 
         // 0.1 a step at 50 steps a second, 0.3 with boost.
         Host.Run(0.5f);
@@ -161,6 +160,19 @@ public class SwimTests
         Vector3 at = fish.transform.position;
         Host.Run(1f);
         Assert.InRange(Vector3.Distance(fish.transform.position, at), 0.01f, 0.1f);
+
+        // Level 2 counts 9 rings, whatever level 1 left: its final ring is at point 9.
+        Race(2, out diver, out ai, out ring, out game);
+        Host.Run(1.5f);
+        for (int i = 0; i < 8; i++)
+        {
+            diver.transform.position = ring.transform.position;
+            Host.Run(0.1f);
+        }
+        diver.transform.position = GameObject.Find("FinalRing").transform.position;
+        Assert.Equal(new Vector3(0, 0, 160), diver.transform.position);
+        Host.Run(0.1f);
+        Assert.Equal("Your rank is : 1\n\n Level PASSED !", game.E_textEnd.text);
         Assert.Empty(Host.Errors);
     }
 
@@ -168,8 +180,7 @@ public class SwimTests
     public void AnAISwimmerFirstAtTheFinalRingLosesTheRaceForTheDiver()
     {
         Scenes.Start();
-        playerPrefz.setCurrentLevel(1);
-        Race(out swim_controller diver, out swim_controller_AI ai, out GameObject ring, out GamePlayController game);
+        Race(1, out swim_controller diver, out swim_controller_AI ai, out GameObject ring, out GamePlayController game);
         Host.Run(1.5f);
         for (int i = 0; i < 7; i++)
         {
