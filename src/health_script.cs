@@ -149,6 +149,7 @@ public class health_script : MonoBehaviour {
         // Every non-player death counts toward the win check.
         GamePlayController.ENEMIES_DEAD++;
         GameObject.Find("GameController").GetComponent<GamePlayController>().CheckWin();
+        gameObject.SendMessage("DEAD", SendMessageOptions.DontRequireReceiver);
     }
 
     void timeResume()

@@ -66,6 +66,7 @@ public class heroStates : MonoBehaviour {
 	}
 	void Awake()
 	{
+		hSTATE = 1;
 		if (!player)
 		{
 			player = GameObject.FindGameObjectWithTag ("Player");

@@ -103,6 +103,82 @@ public class EnemiesTests
     }
 
     [Fact]
+    public void ArmyMenKilledByTheHerosPunchesStopPlayTheirDeathAndOpenTheirBoxesOrOnLevel5TheFinalRoomsExit()
+    {
+        foreach (int level in new[] { 2, 5 })
+        {
+            Scenes.Start();
+            playerPrefz.setCurrentLevel(level);
+            Host.Open("Game_Play");
+            health_script hero = null;
+            finalRoom room = null;
+            GameObject fist = null;
+            var men = new enemy_controller[4];
+            Scenes.Build(() =>
+            {
+                hero = Player(new Vector3(0, 0, 6)).AddComponent<health_script>();
+                hero._type = health_script.types.protagonist;
+                (hero.Protagonist, hero.total_health, hero.decrease_rate) = (true, 100, 1);
+                Scenes.Root("heroStates").AddComponent<heroStates>();
+                fist = Scenes.Root("Fist");
+                fist.tag = "hand";
+                fist.transform.position = Vector3.one * 100;
+                fist.AddComponent<BoxCollider>().isTrigger = true;
+                fist.AddComponent<Rigidbody>().isKinematic = true;
+                room = Scenes.Root("final_room_1").AddComponent<finalRoom>();
+                (room.F_ARROW, room.F_TRIG) = (Scenes.Child("Arrow", room.gameObject), Scenes.Child("Trigger", room.gameObject));
+                // A box (first) and its army man, each pair under one object.
+                for (int i = 0; i < 4; i++)
+                {
+                    GameObject pair = Scenes.Root("BoxAndArmyMan");
+                    var box = Scenes.Child("Box", pair).AddComponent<mapInBox>();
+                    box.gameObject.AddComponent<MapMarker>();
+                    box.transform.position = new Vector3(2 * i - 3, 0, -5);
+                    box.text_decoy = Scenes.Child("Text", pair);
+                    GameObject man = Scenes.Child("ArmyMan", pair);
+                    man.transform.position = new Vector3(2 * i - 3, 0, 0);
+                    man.AddComponent<Animator>();
+                    man.AddComponent<NavMeshAgent>();
+                    man.AddComponent<BoxCollider>();
+                    man.AddComponent<Rigidbody>();
+                    man.AddComponent<health_script>()._type = health_script.types.rivals;
+                    men[i] = man.AddComponent<enemy_controller>();
+                    men[i].ENEMY_TYPE = enemy_controller.etypes.armyMan;
+                    men[i].muzzleFlash = Scenes.Child("Muzzle", man, false);
+                    men[i].bullet_origin = Scenes.Child("Gun", man).transform;
+                    men[i].bullet_origin.localPosition = new Vector3(0, 1, 1);
+                    men[i].BC = Scenes.Child("Attack", man);
+                    men[i].BC.AddComponent<BoxCollider>();
+                }
+            });
+            Host.Run(1.1f);
+            Assert.True(hero.current_health < 100);
+
+            // One punch (10 of 10) kills; on level 5 the fourth death shows the exit arrow.
+            foreach (enemy_controller man in men)
+            {
+                Assert.False(room.F_ARROW.activeSelf);
+                fist.transform.position = man.transform.position;
+                Host.Run(0.05f);
+                fist.transform.position = Vector3.one * 100;
+                Host.Run(0.05f);
+            }
+            Assert.Equal(level == 5, room.F_ARROW.activeSelf);
+            float health = hero.current_health;
+            Host.Run(2f);
+            Assert.Equal(health, hero.current_health);
+            foreach (enemy_controller man in men)
+            {
+                Animator anim = man.GetComponent<Animator>();
+                Assert.True(!anim.GetBool("attack") && anim.GetCurrentAnimatorStateInfo(0).IsName("death"));
+                Transform box = man.transform.parent.GetChild(0);
+                Assert.Equal(level != 5, box.GetComponent<mapInBox>().text_decoy.transform.position == box.position);
+            }
+            Assert.Empty(Host.Errors);
+        }
+    }
+
+    [Fact]
     public void SoldierTurnsToAndShootsThePlayerInItsRangeThenChasesWhenHeLeaves()
     {
         Scenes.Start();

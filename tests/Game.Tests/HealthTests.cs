@@ -278,19 +278,24 @@ public class HealthTests
     }
 
     [Fact]
-    public void MechSwimmerAndProtagonistLoseHealthToHitsWithHurtAnimationAndSoundAndTheDeadFail()
+    public void MechSwimmerAndProtagonistLoseHealthToHitsWithHurtAnimationAndSoundTheDeadFailAndARestartedMechIsHeardAgain()
     {
         Scenes.Start();
-        heroStates.hSTATE = 1; // as the app starts (the static outlives scenes)
+        Host.Open("Game_Play");
         player_health_and_mech mech = null;
         player_controller_swim swimmer = null;
         health_script hero = null;
         Transform punch = null, bullet = null;
-        Scenes.Build(() =>
+        void Mech()
         {
-            Level();
             mech = Body("mech", "Player", false).AddComponent<player_health_and_mech>();
             mech.healthBar = Bar("mechBar");
+            HeroTests.HeroSounds();
+            punch = Thing("enemyPunch", true);
+        }
+        Scenes.Build(() =>
+        {
+            Mech();
             swimmer = Body("swimmer", "swimmer", false).AddComponent<player_controller_swim>();
             swimmer.transform.position = Vector3.right * 10;
             swimmer.healthBar = Bar("swimBar");
@@ -301,8 +306,6 @@ public class HealthTests
             hero.decrease_rate = 4;
             hero.HEALTH_BAR = Bar("heroBar");
             hero.playerDest = Host.Prefab("wreck");
-            HeroTests.HeroSounds();
-            punch = Thing("enemyPunch", true);
             bullet = Thing("bullet");
         });
         Host.Run(0.1f);
@@ -329,6 +332,15 @@ public class HealthTests
         Assert.Equal("", GamePlayController.instance.failText.text);
         Host.Run(0.2f);
         Assert.Equal("Beast gangster defeated!", GamePlayController.instance.failText.text);
+
+        // Restarted, the mech hurt again hears its hurt clip again.
+        Assert.True(Host.Click(GameObject.Find("Canvas/allPanels/Fail/Restart")));
+        Host.Step();
+        Scenes.Build(Mech);
+        Host.Run(0.1f);
+        Punch(punch, mech.gameObject);
+        Assert.True(mech.GetComponent<AudioSource>().isPlaying);
+        Assert.Equal("heroHurt", mech.GetComponent<AudioSource>().clip?.name);
         Assert.Empty(Host.Errors);
     }
 }
