@@ -133,6 +133,9 @@ public class detect_enemy : MonoBehaviour {
     }
 
     void auto_hit_on() {
+        if (hammerAI_hit) return;
+        hammerAI_hit = true;
+        InvokeRepeating("HIT_AUTO", hammer_hit_value, hammer_hit_value);
     }
 
     public void auto_hit_off() {

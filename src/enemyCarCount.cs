@@ -89,6 +89,7 @@ public class enemyCarCount : MonoBehaviour {
 
     static void failByLosing()
     {
+        FindObjectOfType<robbery_l1>().othersReached();
     }
 
     public PathManager[] paths;

@@ -24,6 +24,10 @@ public class robbery_l1 : MonoBehaviour {
 			StartCoroutine(stateChange(2));
 		}
 	}
+	public void othersReached()
+	{
+		if(!once) StartCoroutine(stateChange(1));
+	}
 	public  IEnumerator stateChange(int s)
 	{
 		once=true;

@@ -4,33 +4,50 @@ using Xunit;
 
 public class ChaseTests
 {
+    // Level 1: four rivals from paths b1-b4 on to b5, whose end is by the robbery; the hero's car far off.
+    static GameObject LevelOne(hoMove[] cars, out GamePlayController game)
+    {
+        game = SwimTests.GameController();
+        GameObject paths = Scenes.Root("Paths");
+        for (int p = 1; p <= 5; p++)
+        {
+            GameObject path = Scenes.Child("b" + p, paths);
+            path.AddComponent<PathManager>();
+            Scenes.Child("point", path).transform.position = new Vector3(0, 0, 20 * p);
+        }
+        var traffic = Scenes.Root("Traffic").AddComponent<enemyCarCount>();
+        traffic.paths = new PathManager[4];
+        for (int i = 0; i < 4; i++)
+        {
+            traffic.paths[i] = paths.transform.GetChild(i).GetComponent<PathManager>();
+            GameObject car = Scenes.Child("car" + i, traffic.gameObject, false);
+            car.transform.position = new Vector3(0, 0, 20 * i);
+            cars[i] = car.AddComponent<hoMove>();
+            cars[i].speed = 10;
+            Scenes.Child("body", car, false);
+        }
+        GameObject robbery = Scenes.Root("Robbery");
+        robbery.transform.position = new Vector3(5, 0, 100);
+        robbery.AddComponent<BoxCollider>().isTrigger = true;
+        robbery.AddComponent<robbery_l1>();
+        GameObject hero = Scenes.Root("HeroCar");
+        (hero.tag, hero.transform.position) = ("Player", new Vector3(-50, 0, 0));
+        hero.AddComponent<BoxCollider>();
+        hero.AddComponent<Rigidbody>().isKinematic = true;
+        return hero;
+    }
+
     [Fact]
     public void LevelOneCarsRunPathsB1ToB5PauseBehindObstaclesAndRightAfterACrash()
     {
         Scenes.Start();
         playerPrefz.setCurrentLevel(1);
         var cars = new hoMove[4];
-        GameObject wall = null, crashCar = null;
+        GameObject wall = null, crashCar = null, hero = null;
+        GamePlayController game = null;
         Scenes.Build(() =>
         {
-            GameObject paths = Scenes.Root("Paths");
-            for (int p = 1; p <= 5; p++)
-            {
-                GameObject path = Scenes.Child("b" + p, paths);
-                path.AddComponent<PathManager>();
-                Scenes.Child("point", path).transform.position = new Vector3(0, 0, 20 * p);
-            }
-            var traffic = Scenes.Root("Traffic").AddComponent<enemyCarCount>();
-            traffic.paths = new PathManager[4];
-            for (int i = 0; i < 4; i++)
-            {
-                traffic.paths[i] = paths.transform.GetChild(i).GetComponent<PathManager>();
-                GameObject car = Scenes.Child("car" + i, traffic.gameObject, false);
-                car.transform.position = new Vector3(0, 0, 20 * i);
-                cars[i] = car.AddComponent<hoMove>();
-                cars[i].speed = 10;
-                Scenes.Child("body", car, false);
-            }
+            hero = LevelOne(cars, out game);
             cars[0].gameObject.AddComponent<vehicle_i>().ho = cars[0];
             wall = Scenes.Root("Wall");
             wall.transform.position = new Vector3(0, 0, 30);
@@ -68,12 +85,38 @@ public class ChaseTests
         Host.Run(1f);
         Assert.True(cars[0].transform.position.z > held + 5);
 
+        // Car 3 reached b5's end at 4 s, so the level fails 3.5 s on; the hero coming after never wins.
+        hero.transform.position = new Vector3(5, 0, 100);
+        Host.Run(2.5f);
+        Assert.True(game.allPanels.transform.GetChild(1).gameObject.activeSelf);
+        Assert.Equal("Others Reached before You!", game.failText.text);
+        Time.timeScale = 1; // the fail froze time; running it again would let a late win show
         Host.Run(9f);
         foreach (hoMove car in cars)
         {
             Assert.Equal("b5", car.path.name);
             Assert.Equal(new Vector3(0, 0, 100), car.transform.position);
         }
+        Assert.False(game.allPanels.transform.GetChild(2).gameObject.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void AHeroAtTheRobberyBeforeTheRivalsWinsAndTheirArrivalFailsNothing()
+    {
+        Scenes.Start();
+        playerPrefz.setCurrentLevel(1);
+        GameObject hero = null;
+        GamePlayController game = null;
+        Scenes.Build(() => hero = LevelOne(new hoMove[4], out game));
+        Host.Run(1f);
+        hero.transform.position = new Vector3(5, 0, 100);
+        Host.Run(3.6f);
+        // Car 3 reached b5's end at 4 s, after the hero; with time running again no fail follows.
+        Assert.True(game.allPanels.transform.GetChild(2).gameObject.activeSelf);
+        Time.timeScale = 1;
+        Host.Run(4f);
+        Assert.False(game.allPanels.transform.GetChild(1).gameObject.activeSelf);
         Assert.Empty(Host.Errors);
     }
 

@@ -217,4 +217,35 @@ public class LevelScriptsTests
         Assert.Equal("mainmenu", SceneManager.GetActiveScene().name);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void AnEnemyHammerCarSwingsAgainAndAgainWhileThePlayerCarIsInItsTrigger()
+    {
+        Scenes.Start();
+        GameObject car = null;
+        Scenes.Build(() =>
+        {
+            var enemy = Trigger<detect_enemy>("EnemyHammerCar", 0);
+            (enemy.rotObj, enemy.base1, enemy.hammer, enemy.hammer_hit_value) = (At().transform, At().transform, At("Hammer"), 1.5f);
+            enemy.hammer.AddComponent<Animation>();
+            (car = Body("Player", -20)).layer = 11;
+            car.AddComponent<health_script>()._type = health_script.types.protagonist;
+            var arm = car.AddComponent<detect_enemy>();
+            (arm.M_I_PROTAGONIST, arm.rotObj, arm.base1, arm.hammer) = (true, At().transform, At().transform, At("PlayerHammer"));
+            arm.hammer.AddComponent<Animation>();
+        });
+        Host.Run(0.5f);
+        car.transform.position = Vector3.zero;
+        // A swing every 1.5 s from the lock-on, each hitting from 0.2 s to 1 s into it.
+        for (int i = 0; i < 3; i++)
+        {
+            Host.Run(i == 0 ? 2f : 0.75f);
+            Assert.True(detect_enemy.HITHITHIT);
+            Host.Run(0.75f);
+            Assert.False(detect_enemy.HITHITHIT);
+        }
+        car.transform.position = new Vector3(-20, 0, 0);
+        for (int i = 0; i < 12; i++, Host.Run(0.25f)) Assert.False(detect_enemy.HITHITHIT);
+        Assert.Empty(Host.Errors);
+    }
 }
