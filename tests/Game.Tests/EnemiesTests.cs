@@ -373,9 +373,7 @@ public class EnemiesTests
         robotBehaviourAI robot = null;
         Scenes.Build(() =>
         {
-            var pool = Scenes.Root("PoolManager").AddComponent<torvonoPoolManager>();
-            pool.bullet1 = Shot(true);
-            pool.arrayAll = new[] { new torvonoPoolManager.bullets { size1 = new GameObject[5] } };
+            TransformWeaponsTests.Pool();
             robot = Enemy<robotBehaviourAI>("RobotAI", new Vector3(0, 0, -20));
             Scenes.Child("Gun", robot.gameObject).AddComponent<gunner_>();
             TransformWeaponsTests.Rockets(robot.gameObject);

@@ -15,7 +15,7 @@ public class TransformWeaponsTests
         return bullet;
     }
 
-    static torvonoPoolManager Pool()
+    internal static torvonoPoolManager Pool()
     {
         var pool = Scenes.Root("PoolManager").AddComponent<torvonoPoolManager>();
         pool.bullet1 = Bullet();
