@@ -1,10 +1,10 @@
 // The garage scene: the hub (garageMainController) that opens one of three sets, each with its
 // canvas: the car choice (Garage_setting: one car of Cars shown at a time with its stat bars, the
 // arrows, Next or the video button, then the tyre and paint panel, then the level canvas), the paint
-// shop (controller_garage: colour boxes and Apply for coins, with its particles and car) and the
-// vehicle shop (VehicleSelection under garageMenuController's main, weapon and paint panels and the
-// watch-video panel); the bonnet that opens (EngineModule) and two showroom props (colorChange,
-// mat_change).
+// shop (controller_garage: colour boxes and Apply for coins, with its particles and car; its Back
+// leaves as the vehicle shop's does) and the vehicle shop (VehicleSelection under
+// garageMenuController's main, weapon and paint panels and the watch-video panel); the bonnet that
+// opens (EngineModule) and two showroom props (colorChange, mat_change).
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -28,6 +28,7 @@ namespace GameStart
                 hub.mainSubObjects[i] = sets[i].transform.Find("Canvas").gameObject;
                 Button(sets[i].name, hub.mainCanvas, () => hub.buttonSub(set));
             }
+            Button("Back", hub.mainSubObjects[1], () => sets[2].GetComponent<VehicleSelection>().Return("mainmenu"));
 
             var engine = Root("Engine").AddComponent<EngineModule>();
             engine.rotraryBonuts = new[] { Child("Bonnet", engine.gameObject) };

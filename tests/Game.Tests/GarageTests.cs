@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using GameStart;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -53,7 +54,8 @@ public class GarageTests
         Assert.True(Click("CarChoice/Canvas/Next"));
         Assert.True(Get("CarChoice/Canvas/LevelCanvas").activeSelf);
 
-        // Paint shop: the coins won in play (not reset), box 2 (blue) for 5 coins, painted 5.5 s later.
+        // Paint shop: the coins won in play (not reset), box 2 (blue) for 5 coins, painted 5.5 s later;
+        // Back leaves for the main menu with the paint kept.
         OpenGarage("PaintShop");
         Assert.Equal("1200", Get("PaintShop/Canvas/Cash").GetComponent<Text>().text);
         Assert.True(Host.Click(Get("PaintShop/Canvas/PaintPanel/Boxes").transform.GetChild(2).gameObject));
@@ -63,6 +65,10 @@ public class GarageTests
         Material[] paintCar = Get("PaintShop/Car").GetComponent<Renderer>().sharedMaterials;
         Assert.Equal(Color.blue, paintCar[0].color);
         Assert.Equal(Color.blue, paintCar[1].color);
+        Assert.Equal(2, playerPrefz.getIndexPaint(0));
+        Assert.True(Click("PaintShop/Canvas/Back"));
+        Host.Step();
+        Assert.Equal("mainmenu", SceneManager.GetActiveScene().name);
         Assert.Equal(2, playerPrefz.getIndexPaint(0));
 
         // Vehicle shop, on the same coins: buy the Tank (it stays selected, the Jeep is deselected),
