@@ -89,7 +89,7 @@ public class ATM_CONTROLLER : MonoBehaviour {
 	/// <summary>
 	/// Mouse clicks are polled here, and only clicks on the cash stack advance the withdraw task.
 	/// </summary>
-	void FixedUpdate () {
+	void Update () {
         if (Input.GetMouseButtonDown(0))
         {
             detectEnemies();

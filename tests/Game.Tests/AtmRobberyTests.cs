@@ -97,9 +97,10 @@ public class AtmRobberyTests
         Type("<<<<<1000=");
         Host.Run(2.1f);
         Assert.Equal(0.713f, atm.stackCash.transform.localPosition.z, 3);
+        // A click in one rendered frame of 1/60 s, which here holds no physics step.
         Host.SetMousePosition(new Vector3(Screen.width / 2, Screen.height / 2, 0));
         Host.SetMouseButton(0, true);
-        Host.Step(0.05f);
+        Host.Step();
         Host.SetMouseButton(0, false);
         Assert.False(atm.stackCash.activeSelf);
         Assert.Equal(1, GamePlayController.instance.BPwithdraw);
