@@ -41,7 +41,8 @@ public class propHealth : MonoBehaviour
 
         if (gameObject.GetComponent<AudioSource>())
         {
-            gameObject.GetComponent<AudioSource>().Play();
+            // Played from a source of its own, as deactivating this object stops its own source.
+            AudioSource.PlayClipAtPoint(gameObject.GetComponent<AudioSource>().clip, transform.position, gameObject.GetComponent<AudioSource>().volume);
         }
         gameObject.SetActive(false);
     }
@@ -51,7 +52,7 @@ public class propHealth : MonoBehaviour
         temp.transform.localScale = gameObject.transform.localScale;
         if (gameObject.GetComponent<AudioSource>())
         {
-            gameObject.GetComponent<AudioSource>().Play();
+            AudioSource.PlayClipAtPoint(gameObject.GetComponent<AudioSource>().clip, transform.position, gameObject.GetComponent<AudioSource>().volume);
         }
         gameObject.SetActive(false);
     }

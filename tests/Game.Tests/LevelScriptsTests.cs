@@ -60,6 +60,11 @@ public class LevelScriptsTests
             (intro.CAM, intro.cPos1, intro.cPos2, intro.cPos3, intro.cPos4) = (At(), At().transform, At().transform, At().transform, At("Shot4", 9).transform);
             (intro.hero, intro.enemy, intro.heroRefp) = (Body(), Body(), At("HeroRef", 4).transform);
             (intro.table = At()).AddComponent<propHealth>().pref1 = Host.Prefab("BrokenTable");
+            var vase = At("Vase", 1900).AddComponent<propHealth>();
+            (vase.totalHealth, vase.ch1, vase.pref1) = (1, true, Host.Prefab("BrokenVase"));
+            vase.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+            Body("punch", -200);
+            foreach (GameObject prop in new[] { intro.table, vase.gameObject }) prop.AddComponent<AudioSource>().clip = Host.Asset<AudioClip>(prop.name);
 
             l2 = At("level2_script").AddComponent<level2>();
             (l2.img1, l2.img2, l2.Gate, l2.GateAngle) = (Host.Asset<Sprite>("blue"), Host.Asset<Sprite>("red"), At(), 90);
@@ -132,6 +137,11 @@ public class LevelScriptsTests
         Assert.True(intro.hero.transform.position == intro.heroRefp.position && Playing(intro.hero, "kick"));
         Host.Run(9.3f);
         Assert.True(intro.CAM.transform.position == intro.cPos4.position && gc.LEVEL1_After.activeSelf);
+        // The props' break sounds play on past the broken props: the table's at the kick, the vase's at a punch.
+        bool Sounds(string prop) { return System.Array.Exists(Object.FindObjectsOfType<AudioSource>(), a => a.isPlaying && a.clip.name == prop); }
+        Assert.True(Sounds("prop") && !intro.table.activeSelf);
+        Go(GameObject.Find("punch"), 1900);
+        Assert.True(Sounds("Vase") && GameObject.Find("BrokenVase(Clone)"));
 
         // Level 2: the routes colour the guard's marker; once the gate opens he shoots.
         Go(police, 210);

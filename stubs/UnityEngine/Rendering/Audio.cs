@@ -28,6 +28,16 @@ namespace UnityEngine
             }
         }
 
+        // Plays the clip on an object of its own at the point; as no clip ends here, the object stays.
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f)
+        {
+            var go = new GameObject("One shot audio");
+            go.transform.position = position;
+            var source = go.AddComponent<AudioSource>();
+            (source.clip, source.volume) = (clip, volume);
+            source.Play();
+        }
+
         bool Playable()
         {
             if (isActiveAndEnabled) return true;
