@@ -19,9 +19,9 @@ public class gates : MonoBehaviour
             }
             else
             {
-                // Stops any widening still running so it cannot push the clip plane back out after
-                // the cut.
-                StopAllCoroutines();
+                // Stops any gate's widening still running so it cannot push the clip plane back out
+                // after the cut.
+                foreach (gates g in FindObjectsOfType<gates>()) g.StopAllCoroutines();
                 Camera.main.farClipPlane = 80;
             }
             

@@ -135,4 +135,26 @@ public class FlightTests
         Assert.True(game.allPanels.transform.GetChild(2).gameObject.activeSelf);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void ANearGatePassedWhileAFarGateWidensKeepsTheFarClipCut()
+    {
+        Scenes.Start();
+        Scenes.Build(() =>
+        {
+            Scenes.MainCamera();
+            Flyer();
+            foreach (float z in new[] { 5f, 15f })
+            {
+                GameObject gate = Scenes.Root("Gate");
+                gate.transform.position = new Vector3(0, 0, z);
+                gate.AddComponent<BoxCollider>().isTrigger = true;
+                gate.AddComponent<gates>().far1 = z < 10;
+            }
+        });
+
+        Host.Run(6f);
+        Assert.Equal(80f, Camera.main.farClipPlane);
+        Assert.Empty(Host.Errors);
+    }
 }
