@@ -25,9 +25,8 @@ public class detect_collision_car : MonoBehaviour {
 	void Update () {
 	    if (toLerp)
         {
-            // Treats the Euler angles as a vector and stops once they are within 1 of zero. An
-            // angle near 360 counts as far from zero.
-            float T_C = Vector3.Distance(transform.localEulerAngles, Vector3.zero);
+            // Stops once the rotation is within 1 degree of straight.
+            float T_C = Quaternion.Angle(transform.localRotation, Quaternion.identity);
             if (T_C > 1)
             {
                 // Keeping w while zeroing x, y and z moves the rotation towards identity by 8% per

@@ -54,7 +54,7 @@ public class ChaseTests
             wall.AddComponent<BoxCollider>();
 
             crashCar = Scenes.Root("CrashCar");
-            crashCar.transform.SetPositionAndRotation(new Vector3(50, 0, 0), Quaternion.Euler(0, 0, 30));
+            crashCar.transform.SetPositionAndRotation(new Vector3(50, 0, 0), Quaternion.Euler(0, 0, -30));
             crashCar.AddComponent<BoxCollider>();
             crashCar.AddComponent<Rigidbody>().velocity = new Vector3(0, 0, 5);
             crashCar.AddComponent<detect_collision_car>();
@@ -76,6 +76,10 @@ public class ChaseTests
         // A second after the crash it is righted; the wall ahead holds car 0 on b2 until it goes.
         Host.Run(2f);
         Assert.True(Quaternion.Angle(crashCar.transform.rotation, Quaternion.identity) < 1f);
+        // Righted, it is let go: a turn then holds.
+        crashCar.transform.rotation = Quaternion.Euler(0, 90, 0);
+        Host.Step();
+        Assert.Equal(90f, crashCar.transform.eulerAngles.y, 2);
         float held = cars[0].transform.position.z;
         Assert.Equal("b2", cars[0].path.name);
         Assert.InRange(held, 21f, 27f);
