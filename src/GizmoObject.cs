@@ -18,9 +18,9 @@ public class GizmoObject : MonoBehaviour {
 
         // gizmo for whole object
         Matrix4x4 rotationMatrix = Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one * GSize);
-        // The matrix carries rotation and scale, so the cube below is drawn at the origin of that
-        // space.
+        // The matrix carries rotation and scale, so the cube below is drawn as a unit cube at the
+        // origin of that space.
         Gizmos.matrix = rotationMatrix;
-        Gizmos.DrawCube(Vector3.zero, Vector3.one * GSize);
+        Gizmos.DrawCube(Vector3.zero, Vector3.one);
     }
 }

@@ -14,8 +14,7 @@ public class enableProjection : MonoBehaviour
     public bool setPreprocessing;
 
     /// <summary>
-    /// Each enable appends to joints without clearing it, so the list gains duplicates every time
-    /// the component is toggled.
+    /// Each enable gathers joints afresh.
     /// </summary>
     void OnEnable()
     {
@@ -24,7 +23,7 @@ public class enableProjection : MonoBehaviour
 
     void getJoints()
     {
-
+        joints.Clear();
         for (int i = 0; i < GetComponentsInChildren<CharacterJoint>().Length; i++)
         {
 

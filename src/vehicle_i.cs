@@ -17,12 +17,13 @@ public class vehicle_i : MonoBehaviour {
             // Anything within 6 units ahead, in a sweep of radius 2, pauses the path follower.
             if (Physics.SphereCast(transform.position, 2, transform.forward, out hit, 6))
             {
+                // A resume still pending from a clear check is dropped.
+                CancelInvoke("res");
                 ho.Pause();
             }
             else
             {
-                // Resumes after a 0.3 second delay, so a clear check right after a blocked one can
-                // still fire a resume that lands while something is blocking again.
+                // Resumes after a 0.3 second delay.
                 Invoke("res", 0.3f);
             }
         }

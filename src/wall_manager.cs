@@ -56,10 +56,11 @@ public class wall_manager : MonoBehaviour {
 		}
 		mapArrow.SetActive(false);
 
-		// Until once is set 3 seconds later, a non-basic wall also brings down the basic wall and
-		// schedules a fade.
+		// The first HitALL sets once, so only it schedules a fade; a non-basic wall also brings
+		// down the basic wall.
 		if(!once)
 		{
+			once=true;
 		if(!b_basicWall)
 			{
 				basicWall.HitALL();
