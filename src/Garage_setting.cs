@@ -114,6 +114,7 @@ public class Garage_setting : MonoBehaviour {
 
 			if(i==current_CAR)
 			{
+				bool lift=!CAR_.transform.GetChild(i).gameObject.activeSelf;
 				CAR_.transform.GetChild(i).gameObject.SetActive(true);
 				engine_.fillAmount=speedSetting[current_CAR].engine;
 				speed_.fillAmount=speedSetting[current_CAR].speed;
@@ -122,8 +123,9 @@ public class Garage_setting : MonoBehaviour {
 
 				Vector3 currentPPos=CAR_.transform.GetChild(i).transform.localPosition;
 
-				// Each time a car is shown, it is lifted 0.16 local units.
-				CAR_.transform.GetChild(i).transform.localPosition=new Vector3(currentPPos.x,currentPPos.y+0.16f,currentPPos.z);
+				// A hidden car is lifted 0.16 local units as it is shown, and lowered back as it is hidden.
+				if(lift)
+					CAR_.transform.GetChild(i).transform.localPosition=new Vector3(currentPPos.x,currentPPos.y+0.16f,currentPPos.z);
 
 				// other work:
 				if (playerPrefz.unlockCars [current_CAR]) {				
@@ -140,6 +142,8 @@ public class Garage_setting : MonoBehaviour {
 			}
 			else
 			{
+				if(CAR_.transform.GetChild(i).gameObject.activeSelf)
+					CAR_.transform.GetChild(i).transform.localPosition-=new Vector3(0,0.16f,0);
 				CAR_.transform.GetChild(i).gameObject.SetActive(false);
 			}	
 		}

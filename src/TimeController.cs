@@ -76,7 +76,9 @@ public class TimeController : MonoBehaviour {
 	void Awake(){
 		instance = this;
 		// Clears the label until the first tick writes the count.
-		timeText.text = " ";
+		if(timeText){
+			timeText.text = " ";
+		}
 	}
 	// void at initialization frame.
 	void Start(){

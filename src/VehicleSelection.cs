@@ -298,6 +298,8 @@ public class VehicleSelection : MonoBehaviour {
 	}
 
 	void updateButtons(){
+		// A weapon picked before is no pick for the vehicle now shown.
+		pickedWeaponIndex = -1;
 		// Purchased and unselected enables only Select; purchased and selected disables both
 		// buttons.
 		if (vehicles [currentIndex].purchased && !vehicles [currentIndex].selected) {
@@ -380,9 +382,9 @@ public class VehicleSelection : MonoBehaviour {
 
 	//select weapon part to buy.
 	public void purchaseWeapon(){
-		// Acts on the weapon last passed to pickWeapon.
+		// Acts on the weapon last passed to pickWeapon since the vehicle was shown.
 		int index = pickedWeaponIndex;
-		if(vehicles[currentIndex].purchased && !vehicles[currentIndex].weapons[index].purchased){
+		if(index >= 0 && vehicles[currentIndex].purchased && !vehicles[currentIndex].weapons[index].purchased){
 			//player >= player cost;
 			if(totalCash - vehicles[currentIndex].weapons[index].amount >=0){
 				//reduce the player total amount.
@@ -408,7 +410,7 @@ public class VehicleSelection : MonoBehaviour {
 	//select weapon to enable.
 	public void selectWeapon(){
 		int index = pickedWeaponIndex;
-		if(vehicles[currentIndex].purchased && vehicles[currentIndex].weapons[index].purchased && !vehicles[currentIndex].weapons[index].selected){
+		if(index >= 0 && vehicles[currentIndex].purchased && vehicles[currentIndex].weapons[index].purchased && !vehicles[currentIndex].weapons[index].selected){
 			vehicles [currentIndex].weapons [vehicles [currentIndex].lastUsedWeaponIndex].selected = false;
 			vehicles [currentIndex].weapons [index].selected = true;
 			vehicles [currentIndex].lastUsedWeaponIndex = index;

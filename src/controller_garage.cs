@@ -153,14 +153,13 @@ public class controller_garage : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Ends a job. It stops particles, snaps car materials to the final colour, saves the box for
-	/// this car, and allows a new purchase.
+	/// Ends a job. It stops particles, snaps car materials to the final colour, and allows a new
+	/// purchase.
 	/// </summary>
 	void invokePaint(){
 		paintingInProgress = false;
 		PlayStopAllParts (false);
 		settingColors ();
-		playerPrefz.setIndexPaint (currentCarIndex, currentBoxIndex);
 		paintDn = false;
 	}
 
@@ -306,6 +305,8 @@ public class controller_garage : MonoBehaviour {
 		if (!paintDn && canBuy) {
 			paintDn = true;
 			oldMat = prn.color;
+			// The paid box is saved for this car, whatever box is clicked during the job.
+			playerPrefz.setIndexPaint (currentCarIndex, currentBoxIndex);
 
 			if (currentBoxIndex < 1) {
 				newMatColor = Color.white;

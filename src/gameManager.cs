@@ -129,10 +129,9 @@ public class gameManager : MonoBehaviour {
 			}
 			numberOfKills.text = scores.ToString ();
 
-			// The gameOver check stops a win after a loss. Nothing here checks win, so each call
-			// that lands at or over the target saves again and adds totalCashEarned to the stored
-			// cash again.
-			if (scores >= scoresToWin && !inGameUiManager.instance.gameOver) {
+			// The gameOver check stops a win after a loss, and the win check stops a second win
+			// from paying totalCashEarned into the stored cash again.
+			if (scores >= scoresToWin && !inGameUiManager.instance.gameOver && !inGameUiManager.instance.win) {
                 inGameUiManager.instance.win = true;
                 StartCoroutine (inGameUiManager.instance.showWinPanel (true, "Mission Accomplished!", delayBetweenWin));
                 PlayerPrefs.SetString (playerprefsString, "finished");

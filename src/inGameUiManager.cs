@@ -245,13 +245,11 @@ public class inGameUiManager : MonoBehaviour {
 		}
 		customAds.instance.showCustomIconAds (value);
 	}
-	/// <summary>
-	/// The playAudio flag is not read here, so winClip plays whenever it is set.
-	/// </summary>
 	public void showWinPanel(bool value,bool playAudio){
 
 		adsController.instance.showInterstitial();
-		if (winClip) {
+		// The clip plays only when one is assigned and playAudio is true.
+		if (winClip && playAudio) {
 			aSource.PlayOneShot (winClip);
 		}
 		win = value;
@@ -266,8 +264,9 @@ public class inGameUiManager : MonoBehaviour {
 	public void showWinPanel(bool value,bool playAudio,AudioClip clip){
 
 		adsController.instance.showInterstitial();
-		if (winClip) {
-			aSource.PlayOneShot (winClip);
+		// The passed clip replaces winClip. Nothing plays if it is null.
+		if (clip && playAudio) {
+			aSource.PlayOneShot (clip);
 		}
 		win = value;
 		winText.text = winMessage;
@@ -279,16 +278,13 @@ public class inGameUiManager : MonoBehaviour {
 		customAds.instance.showCustomIconAds (value);
 	}
 
-	/// <summary>
-	/// The message argument is not used here, and winText always shows winMessage.
-	/// </summary>
 	public void showWinPanel(bool value,string message){
 		adsController.instance.showInterstitial();
 		if (winClip) {
 			aSource.PlayOneShot (winClip);
 		}
 		win = value;
-		winText.text = winMessage;
+		winText.text = message;
 		winPanel.SetActive (value);
 		cfPanel.SetActive (!value);
 		{
@@ -304,7 +300,7 @@ public class inGameUiManager : MonoBehaviour {
 			aSource.PlayOneShot (winClip);
 		}
 		win = value;
-		winText.text = winMessage;
+		winText.text = message;
 		winPanel.SetActive (value);
 		cfPanel.SetActive (!value);
 		{

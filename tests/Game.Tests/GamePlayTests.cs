@@ -191,6 +191,17 @@ public class GamePlayTests
     }
 
     [Fact]
+    public void ATimerWithoutALabelStillLosesTheLevelWhenItRunsOut()
+    {
+        Scenes.Start();
+        Host.Open("Game_Play");
+        Scenes.Build(() => Scenes.Root("Timer").AddComponent<TimeController>().maxTime = 1);
+        Host.Run(2.1f);
+        Assert.NotNull(Find("Canvas/LosePanel"));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void ScoreGoalShowsTheWinPanelPaysAndSavesProgressThroughModActivator()
     {
         Scenes.Start();
@@ -202,6 +213,7 @@ public class GamePlayTests
         Assert.Equal("1 / 2", score.scoreText.text);
         Assert.Equal("1", score.numberOfKills.text);
         score.increaseScore();
+        score.increaseScore(); // a kill after the goal pays no more
         Assert.Equal(2000, playerPrefz.getCash());
         Assert.Equal("finished", PlayerPrefs.GetString("Level A"));
         Assert.Equal("unlocked", PlayerPrefs.GetString("Level B"));
@@ -210,6 +222,7 @@ public class GamePlayTests
         Assert.Null(Find("Canvas/WinPanel"));
         Host.Run(0.2f);
         Assert.NotNull(Find("Canvas/WinPanel"));
+        Assert.Equal("Mission Accomplished!", Find("Canvas/WinPanel/WinText").GetComponent<Text>().text);
         Assert.Empty(Host.Errors);
     }
 

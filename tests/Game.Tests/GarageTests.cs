@@ -31,7 +31,12 @@ public class GarageTests
         playerPrefz.setCash(1200); // coins won in play
         OpenGarage("CarChoice");
 
-        // Car choice: car 1 is locked (the video button instead of Next) and is not saved until unlocked.
+        // Car choice: a car shown again stands where it first stood; car 1 is locked (the video button
+        // instead of Next) and is not saved until unlocked.
+        float shown = Get("CarChoice/Cars/Car0").transform.localPosition.y;
+        Assert.True(Click("CarChoice/Canvas/Left"));
+        Assert.True(Click("CarChoice/Canvas/Right"));
+        Assert.Equal(shown, Get("CarChoice/Cars/Car0").transform.localPosition.y);
         Assert.True(Click("CarChoice/Canvas/Right"));
         Assert.True(Get("CarChoice/Cars/Car1").activeSelf);
         Assert.False(Get("CarChoice/Cars/Car0").activeSelf);
@@ -54,12 +59,14 @@ public class GarageTests
         Assert.True(Click("CarChoice/Canvas/Next"));
         Assert.True(Get("CarChoice/Canvas/LevelCanvas").activeSelf);
 
-        // Paint shop: the coins won in play (not reset), box 2 (blue) for 5 coins, painted 5.5 s later;
-        // Back leaves for the main menu with the paint kept.
+        // Paint shop: the coins won in play (not reset), box 2 (blue) for 5 coins, painted 5.5 s later
+        // and kept though box 3 is clicked meanwhile; Back leaves for the main menu with the paint kept.
         OpenGarage("PaintShop");
         Assert.Equal("1200", Get("PaintShop/Canvas/Cash").GetComponent<Text>().text);
-        Assert.True(Host.Click(Get("PaintShop/Canvas/PaintPanel/Boxes").transform.GetChild(2).gameObject));
+        Transform boxes = Get("PaintShop/Canvas/PaintPanel/Boxes").transform;
+        Assert.True(Host.Click(boxes.GetChild(2).gameObject));
         Assert.True(Click("PaintShop/Canvas/Apply"));
+        Assert.True(Host.Click(boxes.GetChild(3).gameObject));
         Assert.Equal(1195, playerPrefz.getCash());
         Host.Run(6f);
         Material[] paintCar = Get("PaintShop/Car").GetComponent<Renderer>().sharedMaterials;
@@ -177,6 +184,23 @@ public class GarageTests
         Assert.True(Click("Vehicles/Canvas/PaintPanel/Colour1"));
         Assert.Equal(Color.white, Get("Vehicles/Tank/Body").GetComponent<Renderer>().sharedMaterials[0].color);
 
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void AWeaponPickedOnOneVehicleIsNotBoughtForTheNext()
+    {
+        Scenes.Start();
+        playerPrefz.setCash(1000);
+        OpenGarage("Vehicles");
+        Assert.True(Click("Vehicles/Canvas/Weapons"));
+        Assert.True(Click("Vehicles/Canvas/WeaponPanel/Weapon1")); // the Jeep's Rocket, not bought
+        Assert.True(Click("Vehicles/Canvas/Main"));
+        Assert.True(Click("Vehicles/Canvas/MainPanel/Next"));
+        Assert.True(Click("Vehicles/Canvas/MainPanel/Purchase"));
+        Assert.True(Click("Vehicles/Canvas/Weapons"));
+        Click("Vehicles/Canvas/WeaponPanel/BuyWeapon");
+        Assert.Equal(500, playerPrefz.getCash());
         Assert.Empty(Host.Errors);
     }
 }
