@@ -169,11 +169,11 @@ public class GamePlayController : MonoBehaviour {
 		#region LEVEL VEHICLE INIT
 		lvlNo = PlayerPrefs.GetInt ("LevelNo");
 		unLockedLvl = PlayerPrefs.GetInt ("LevelOpen");
-		// A missing level number is stored as 1 and the scene reloads; the code after still runs
-		// this frame with lvlNo 0.
+		// A missing level number is stored as 1 and the scene reloads.
 		if (lvlNo <= 0) {
 			PlayerPrefs.SetInt ("LevelNo", 1);
 			Application.LoadLevel (Application.loadedLevel);
+			return;
 		}
 		// Turns off every level, then enables only the child for lvlNo, which is counted from 1.
 		for (int i = 0; i < levelObjects.transform.childCount; i++) {

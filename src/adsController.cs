@@ -19,11 +19,11 @@ public class adsController : MonoBehaviour, IInterstitialAdListener, IBannerAdLi
     public GameObject uiPanel;
     void Awake()
     {
-        // If the search finds another copy, that one is destroyed, so the newest object becomes
+        // If another copy is the instance, that one is destroyed, so the newest object becomes
         // the instance.
-        if (FindObjectOfType<adsController>() != this)
+        if (instance && instance != this)
         {
-            Destroy(FindObjectOfType<adsController>().gameObject);
+            Destroy(instance.gameObject);
         }
         DontDestroyOnLoad(this);
         instance = this;

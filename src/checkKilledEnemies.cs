@@ -11,16 +11,16 @@ public class checkKilledEnemies : MonoBehaviour {
 
 	/// <summary>
 	/// Call this once per kill. In AUTO mode the goal is the child count at the time of the call,
-	/// otherwise it is Totals.
+	/// otherwise it is Totals; only the kill that reaches it reports the win.
 	/// </summary>
 	public void check(){
 		current++;
 		if (AUTO){
-			if (current>=transform.childCount)
+			if (current==transform.childCount)
 			{				WIN();			}		
 		}
 		else{
-			if (current>=Totals)
+			if (current==Totals)
 			{		WIN();	}
 		}
 	}

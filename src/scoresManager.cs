@@ -77,9 +77,8 @@ public class scoresManager : MonoBehaviour {
 			currentScores++;
 		}
 
-		// The count stays at scoresToWin, so any call after the target is reached runs the actions
-		// again.
-		if (currentScores == scoresToWin) {
+		// The count stays at scoresToWin; completed keeps the actions to the call that reaches it.
+		if (currentScores == scoresToWin && !completed) {
 			completed = true;
 			performTask ();
 		}
