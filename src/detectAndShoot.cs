@@ -22,7 +22,7 @@ public class detectAndShoot : MonoBehaviour
         LR.SetPosition(0, LineRenderer1.transform.position);
         LR.SetPosition(1, PRESENT_TARGET);
     }
-    void FixedUpdate()
+    void Update()
     {
         if (CnControls.CnInputManager.GetButtonDown("b1"))
         {
@@ -34,7 +34,7 @@ public class detectAndShoot : MonoBehaviour
             }
         }
         TRAIL.transform.LookAt(PRESENT_TARGET);
-        TRAIL.transform.Translate(transform.forward * Time.deltaTime * 30);
+        TRAIL.transform.Translate(Vector3.forward * Time.deltaTime * 30);
         positionLR();
     }
     void detectEnemies()
@@ -56,6 +56,7 @@ public class detectAndShoot : MonoBehaviour
         WEAPON.transform.LookAt(PRESENT_TARGET);
         TRAIL.transform.position = GenP.position;
         TRAIL.transform.rotation = GenP.rotation;
+        TRAIL.SetActive(true);
         // Moons get their own destroy call; every other hit is shrunk and made non-colliding.
         if (hitt.tag != "moon")
         {

@@ -90,9 +90,6 @@ public class player_controller : MonoBehaviour
 		Control_Movement();
 
 
-		if (CnInputManager.GetButtonDown("b4") || Input.GetKey(KeyCode.LeftControl))
-			SHRINK_RAY();
-
 		if (PRESENT_)
 			TRAIL.transform.LookAt (PRESENT_TARGET);
         
@@ -100,6 +97,8 @@ public class player_controller : MonoBehaviour
 	}
 	void Update()
     {
+		if (CnInputManager.GetButtonDown("b4") || Input.GetKey(KeyCode.LeftControl))
+			SHRINK_RAY();
     }
 
 
@@ -325,15 +324,17 @@ public class player_controller : MonoBehaviour
 			if (!GameObject.Find("SOUNDS").transform.GetChild(0).GetComponent<AudioSource>().isPlaying)
 				GameObject.Find("SOUNDS").transform.GetChild(0).GetComponent<AudioSource>().Play();
 
-			if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, 10000f, 1 << 11))
+			RaycastHit rayHit;
+			if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out rayHit, 10000f, 1 << 11))
 			{
+				hit = rayHit;
 				print(hit.transform.name);
 				CurrentTarget = hit.point;
 				PRESENT_ = true;
 				PRESENT_TARGET = CurrentTarget;
 
 				// The target is recorded 0.4 s later, letting the trail travel first; hit is
-				// reread then, so another shot in between replaces it.
+				// reread then, so another hitting shot in between replaces it.
 				Invoke("ADDH", 0.4f);
 			}
 			else

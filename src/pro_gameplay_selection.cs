@@ -190,7 +190,7 @@ public class pro_gameplay_selection : MonoBehaviour
     GameObject animObject;
     Animator anim1;
     bool stateCannotChange = false;
-    void FixedUpdate()
+    void Update()
     {
         if (CnControls.CnInputManager.GetButtonDown("b4"))
         {

@@ -104,6 +104,14 @@ public class HeroTests
         Host.SetButton(button, false);
     }
 
+    // A touch button down for one frame that ends before the next fixed step.
+    static void Tap(string button)
+    {
+        Host.SetButton(button, true);
+        Host.Step((Time.fixedTime + Time.fixedDeltaTime - Time.time) / 2);
+        Host.SetButton(button, false);
+    }
+
     static bool Playing(Animator anim, string state) { return anim.GetCurrentAnimatorStateInfo(0).IsName(state); }
 
     [Fact]
@@ -145,9 +153,14 @@ public class HeroTests
         Assert.True(pc.laserGun.gunInHand.activeSelf);
         Assert.Equal(45f, Camera.main.fieldOfView);
         Host.Run(1f);
-        Press("b4");
+        Tap("b4");
         Assert.True(GameObject.Find("SOUNDS/laser").GetComponent<AudioSource>().isPlaying);
-        Host.Run(0.5f);
+        // A shot that misses before the hit is recorded (0.4 s) keeps that hit.
+        barrel.transform.position += Vector3.right * 50;
+        Host.Run(0.2f);
+        Tap("b4");
+        barrel.transform.position -= Vector3.right * 50;
+        Host.Run(0.3f);
         Assert.Equal("effected", barrel.tag);
         Assert.True(GameObject.Find("SOUNDS/shrink").GetComponent<AudioSource>().isPlaying);
         Host.Run(2f);
@@ -276,7 +289,7 @@ public class HeroTests
 
         // A tap with b1 shoots what is under the finger.
         Host.SetMousePosition(new Vector3(Screen.width / 2, Screen.height / 2, 0));
-        Press("b1");
+        Tap("b1");
         Assert.Equal("effected", rock.tag);
         Assert.False(rock.GetComponent<MeshRenderer>().enabled);
         Assert.False(rock.GetComponent<SphereCollider>().enabled);
@@ -287,7 +300,7 @@ public class HeroTests
         Assert.Single(rock.GetComponents<Collider>());
         Assert.False(line.activeSelf);
 
-        Host.Run(2.6f);
+        Host.Run(2.65f);
         Assert.False(GamePlayController.gotKey);
         Host.Run(0.2f);
         Assert.True(GamePlayController.gotKey);
