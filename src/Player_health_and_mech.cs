@@ -60,8 +60,8 @@ public class player_health_and_mech : MonoBehaviour
 			if (!once) {
 				HitDamage1 (100);
 				once = true;
+				StartCoroutine (WWait ());
 			}
-			StartCoroutine (WWait ());
 		}
 		// Sparks, crash sound and vibration fire for anything except these tags, so new ground or
 		// projectile tags must be added here to stay silent.
@@ -77,10 +77,6 @@ public class player_health_and_mech : MonoBehaviour
 					}
 				}
 			}
-			if (!once) {
-				once = true;
-			}			
-			StartCoroutine (WWait ());
 		}
 
 		if (col.gameObject.tag == "Water")
@@ -98,7 +94,7 @@ public class player_health_and_mech : MonoBehaviour
 
 			other1.gameObject.GetComponent<Rigidbody>().isKinematic = false;
 		}
-		// Punch and kick damage shares the once flag with collisions; here it is cleared by
+		// Punch and kick damage shares the once flag with lethal collisions; here it is cleared by
 		// waitInvoke after 1.5 seconds, so melee hits land at most about every 1.5 seconds.
 		if (other1.gameObject.tag == "enemyPunch" || other1.gameObject.tag == "enemyKick") {
 			if (!once) {

@@ -146,7 +146,7 @@ public class playerHealth : MonoBehaviour
         }
         else
         {
-            // After death the script turns itself off, so the bar keeps its last fill.
+            // After death the script turns itself off, so the bar keeps the empty fill set at death.
             this.enabled = false;
         }
     }
@@ -175,11 +175,14 @@ public class playerHealth : MonoBehaviour
             enableRagdoll();
         }
         currentHealth -= damage;
-        if (currentHealth <= 0)
+        if (currentHealth <= 0 && !dead)
         {
             dead = true;
-            // Every hit at or below zero starts another game-over coroutine and repeats the
-            // shutdown; nothing returns early after death.
+            if (healthBar)
+            {
+                healthBar.fillAmount = 0;
+            }
+            // Only the fatal hit starts the game-over coroutine and the shutdown.
             StartCoroutine(inGameUiManager.instance.showGameOverPanel(true, 5));
             enableRagdoll();
             switch (charType)

@@ -59,12 +59,12 @@ public static int currentHealth=100;
 		    if (once == false) {
 			    HitDamage1 (100);
 				once = true;
+				StartCoroutine(WWait());
 			}
-	        StartCoroutine(WWait());
 	    }
 		
 
-		// Any contact except these tags makes sparks and starts the one-second lock.
+		// Any contact except these tags makes sparks.
 		if((col.gameObject.tag!="Street")&&(col.gameObject.tag!="PlayerBullet")&&(col.gameObject.tag!="Grass")&&(col.gameObject.tag!="digger") &&(col.gameObject.tag!="Traffic"))
 		{
 			if (col.transform != this.transform && col.contacts.Length != 0) {   // avoid colliding with itself thus 1st condition
@@ -78,11 +78,6 @@ public static int currentHealth=100;
 					}
 				}
 			}
-			if(once==false)
-			{
-				once = true;
-			}
-			StartCoroutine(WWait());
 		}
 		// Water turns off the vehicle camera, and the level fails after 0.1 s.
 		if (col.gameObject.tag == "Water") 

@@ -114,10 +114,10 @@ public class HealthTests
         turretEnemyHealth turret = null;
         playerHealth player = null;
         GameObject crate = null;
-        hitbox fist = null, enemyFist = null;
+        hitbox fist = null, enemyFist = null, enemyFist2 = null;
         Scenes.Build(() =>
         {
-            Hud();
+            Hud().gameOverClip = Host.Asset<AudioClip>("gameOver");
             enemy = Npc("enemy", CharHealth.type.Enemy, new Vector3(0, 0, 10));
             enemy.healthBar = Bar("enemyBar");
             robot = Npc("robot", CharHealth.type.Robot, new Vector3(10, 0, 0));
@@ -138,6 +138,7 @@ public class HealthTests
             player.charType = playerHealth.type.Human;
             player.healthBar = Bar("healthBar");
             enemyFist = Fist("Player");
+            enemyFist2 = Fist("Player");
         });
         gameManager gm = gameManager.instance;
         Host.Run(0.1f);
@@ -171,7 +172,10 @@ public class HealthTests
 
         Punch(enemyFist, player.gameObject);
         Assert.Equal(0.75f, player.healthBar.fillAmount);
-        for (int i = 0; i < 3; i++) Punch(enemyFist, player.gameObject);
+        for (int i = 0; i < 2; i++) Punch(enemyFist, player.gameObject);
+        // Two fists land the last blow in one step: one death, one game over.
+        enemyFist2.transform.position = player.transform.position;
+        Punch(enemyFist, player.gameObject);
         Assert.True(player.dead);
         Assert.False(player.GetComponent<ThirdPersonUserControl>().enabled);
         Assert.False(player.GetComponent<CapsuleCollider>().enabled);
@@ -179,6 +183,7 @@ public class HealthTests
         Assert.False(inGameUiManager.instance.gameOverPanel.activeSelf);
         Host.Run(0.5f);
         Assert.True(inGameUiManager.instance.gameOverPanel.activeSelf);
+        Assert.Equal(1, inGameUiManager.instance.aSource.oneShots);
         Assert.Empty(Host.Errors);
     }
 
@@ -285,7 +290,7 @@ public class HealthTests
         player_health_and_mech mech = null;
         player_controller_swim swimmer = null;
         health_script hero = null;
-        Transform punch = null, bullet = null;
+        Transform punch = null, bullet = null, wall = null;
         void Mech()
         {
             mech = Body("mech", "Player", false).AddComponent<player_health_and_mech>();
@@ -307,6 +312,7 @@ public class HealthTests
             hero.HEALTH_BAR = Bar("heroBar");
             hero.playerDest = Host.Prefab("wreck");
             bullet = Thing("bullet");
+            wall = Thing("wall");
         });
         Host.Run(0.1f);
         Punch(punch, mech.gameObject);
@@ -316,6 +322,15 @@ public class HealthTests
         Assert.Equal("heroHurt", mech.GetComponent<AudioSource>().clip.name);
         Punch(punch, swimmer.gameObject);
         Assert.Equal(0.97f, swimmer.healthBar.fillAmount, 3);
+        // A bump into a wall does not keep out a punch that follows it.
+        Host.Run(1.5f);
+        foreach (Component body in new Component[] { mech, swimmer })
+        {
+            Punch(wall, body.gameObject);
+            Punch(punch, body.gameObject);
+        }
+        Assert.Equal(0.94f, mech.healthBar.fillAmount, 3);
+        Assert.Equal(0.94f, swimmer.healthBar.fillAmount, 3);
 
         // The protagonist (total 10, 4 a hit) counts one hit a second, and fails 4 s after dying.
         Punch(bullet, hero.gameObject);
