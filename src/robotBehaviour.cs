@@ -155,7 +155,10 @@ public class robotBehaviour : MonoBehaviour
                         currentTarget = null;
                     }
                 }
-                currentTarget = cols[0].transform;
+                else
+                {
+                    currentTarget = cols[0].transform;
+                }
                 if (currentTarget)
                 {
                     crossHair.SetActive(true);

@@ -74,6 +74,8 @@ public class TransformWeaponsTests
         GameObject car = null, anim = null, robot = null, enemy = null;
         Scenes.Build(() =>
         {
+            // The level's GameController, which counts an enemy's death.
+            HeroTests.GameController();
             ui = Scenes.Root("GamePlayUIController").AddComponent<GamePlayUIController>();
             ui.controls = new[] { Scenes.Child("RobotControls", ui.gameObject, false), Scenes.Child("CarControls", ui.gameObject), Scenes.Child("ParachuteControls", ui.gameObject, false) };
             Pool();
@@ -116,6 +118,8 @@ public class TransformWeaponsTests
                 enemy = Scenes.Root("Enemy");
                 enemy.layer = 9;
                 enemy.AddComponent<BoxCollider>();
+                enemy.AddComponent<Rigidbody>();
+                enemy.AddComponent<health_script>()._type = health_script.types.police;
                 enemy.transform.position = new Vector3(10, 1, z);
             }
         });
@@ -154,6 +158,12 @@ public class TransformWeaponsTests
         Host.Run(1.2f);
         Press("b3");
         Assert.StartsWith("kick", CurrentState(robot));
+
+        // Once the enemy in range is dead, the robot no longer targets it.
+        enemy.GetComponent<health_script>().DECREASE_PROCEDURE(1);
+        Host.Run(0.1f);
+        Assert.Null(robot.GetComponent<robotBehaviour>().currentTarget);
+        Host.Run(2f);
 
         robot.transform.position = new Vector3(0, 0, 5);
         Press("b4");
