@@ -72,7 +72,7 @@ public class BallLauncher : MonoBehaviour
 	{
         if (shooterType == type.auto)
         {
-            InvokeRepeating("shoot", time, repeate);
+            Invoke("shoot", time);
         }
     }
 
@@ -146,6 +146,8 @@ public class BallLauncher : MonoBehaviour
 			index = 0;
 		
 		Launch();
+		if (shooterType == type.auto)
+			Invoke("shoot", repeate);
 	}
 
 	public void Launch()

@@ -66,6 +66,10 @@ public class swim_controller : MonoBehaviour {
             gameObject.transform.Translate(Vector3.forward * Time.timeScale * sprint_speed);
         } else if (Input.GetButton("run") || acc)
         {
+            if (STATE != 2)
+            {
+                STATE = 2;
+            }
             gameObject.transform.Translate(Vector3.forward * Time.timeScale * run_speed);
         }else
         {
