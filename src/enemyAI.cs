@@ -120,6 +120,9 @@ public class enemyAI : MonoBehaviour
     public float aimSpeed = 5;
 
     public bool shooting;
+    // Set while a newReact waits out decisionDelay, a shoot waits out fireDelay or a superAttack
+    // runs, so Update starts no second one meanwhile.
+    bool reacting, firing, blasting;
     public float curDistance;
     public Collider[] testCollider;
     public LayerMask aimLayer;
@@ -168,10 +171,10 @@ public class enemyAI : MonoBehaviour
             {
                 if (!shooting)
                 {
-
-                    // A new coroutine is started every frame while these conditions hold, so
-                    // several may be waiting at once.
-                    StartCoroutine("newReact");
+                    if (!reacting)
+                    {
+                        StartCoroutine("newReact");
+                    }
                 }
                 else if (shooting)
                 {
@@ -186,7 +189,10 @@ public class enemyAI : MonoBehaviour
                     {
                         transform.rotation = Quaternion.Slerp(transform.rotation, temprotation, Time.deltaTime * aimSpeed);
                     }
-                    StartCoroutine("shoot");
+                    if (!firing)
+                    {
+                        StartCoroutine("shoot");
+                    }
                 }
             }
 
@@ -209,16 +215,25 @@ public class enemyAI : MonoBehaviour
                 }
                 if (!shooting && !superSoldierParameters.initiateAttack)
                 {
-                    // Invincibility set by a blast is cleared here too, not only at the end of
-                    // superAttack.
-                    enemyHealth.invincible = false;
-                    StartCoroutine("newReact");
+                    // Invincibility set by a blast is cleared here too once its superAttack has
+                    // ended, not only at the end of superAttack.
+                    if (!blasting)
+                    {
+                        enemyHealth.invincible = false;
+                    }
+                    if (!reacting)
+                    {
+                        StartCoroutine("newReact");
+                    }
                 }
                 else if (shooting && !superSoldierParameters.initiateAttack)
                 {
-                    StartCoroutine("shoot");
+                    if (!firing)
+                    {
+                        StartCoroutine("shoot");
+                    }
                 }
-                else
+                else if (!blasting)
                 {
                     //super soldier ball attack:
                     StartCoroutine("superAttack");
@@ -290,7 +305,9 @@ public class enemyAI : MonoBehaviour
             }
             // The agent stops while reacting and resumes only when the player leaves range.
             waypointParameters.agent.Stop(true);
+            reacting = true;
             yield return new WaitForSeconds(enemyParameter.decisionDelay);
+            reacting = false;
             if (!shooting)
             {
                 shooting = true;
@@ -307,6 +324,7 @@ public class enemyAI : MonoBehaviour
     //super attack (super soldier):
     IEnumerator superAttack()
     {
+        blasting = true;
         // Kinematic while charging, so physics, including the enemy's own blast, does not push the
         // enemy.
         GetComponent<Rigidbody>().isKinematic = true;
@@ -322,9 +340,7 @@ public class enemyAI : MonoBehaviour
         yield return new WaitUntil(() => enemyParameter.anim.GetCurrentAnimatorStateInfo(superSoldierParameters.layerIndex).IsName(superSoldierParameters.StateName) && enemyParameter.anim.GetCurrentAnimatorStateInfo(superSoldierParameters.layerIndex).normalizedTime >= 0.45f);
         superSoldierParameters.effect.SetActive(true);
         yield return new WaitUntil(() => enemyParameter.anim.GetCurrentAnimatorStateInfo(superSoldierParameters.layerIndex).IsName("Attack1") && enemyParameter.anim.GetCurrentAnimatorStateInfo(superSoldierParameters.layerIndex).normalizedTime >= 0.6f);
-        // localPosition is used as the world-space centre; the two agree only while the enemy has
-        // no parent.
-        ExplosionDamage(transform.localPosition, superSoldierParameters.radius, superSoldierParameters.force);        //explode.
+        ExplosionDamage(transform.position, superSoldierParameters.radius, superSoldierParameters.force);        //explode.
         yield return new WaitForSeconds(2);
         superSoldierParameters.initiateAttack = false;
         GetComponent<Rigidbody>().isKinematic = false;
@@ -332,12 +348,11 @@ public class enemyAI : MonoBehaviour
         yield return new WaitForSeconds(3);
         enemyHealth.invincible = false;
         superSoldierParameters.effect.SetActive(false);
+        blasting = false;
         StopCoroutine("superAttack");
     }
     /// <summary>
-    /// Knocks back and damages every rigidbody in radius whose tag is in tags. One pass can run
-    /// AddExplosionForce several times on the same body and subtract 100 from a player twice, e.g.
-    /// 100 + 100 = 200.
+    /// Knocks back and damages every rigidbody in radius whose tag is in tags, by damageToIncur.
     /// </summary>
     public void ExplosionDamage(Vector3 center, float radius, float push)      //area blow of the super soldier.
     {
@@ -353,13 +368,11 @@ public class enemyAI : MonoBehaviour
                 {
                     if (hitColliders[i].GetComponent<CharHealth>() != null)
                     {
-                        hitColliders[i].GetComponent<Rigidbody>().AddExplosionForce(push, center, radius);
-                        hitColliders[i].GetComponent<CharHealth>().decreaseHealth(100);
+                        hitColliders[i].GetComponent<CharHealth>().decreaseHealth(superSoldierParameters.damageToIncur);
                     }
                     if (hitColliders[i].GetComponent<playerHealth>() != null)
                     {
-                        hitColliders[i].GetComponent<Rigidbody>().AddExplosionForce(push, center, radius);
-                        hitColliders[i].GetComponent<playerHealth>().decreaseHealth(100);
+                        hitColliders[i].GetComponent<playerHealth>().decreaseHealth(superSoldierParameters.damageToIncur);
                     }
                     if (hitColliders[i].GetComponent<Rigidbody>() != null)
                     {
@@ -369,14 +382,12 @@ public class enemyAI : MonoBehaviour
                     {
                         foreach (Rigidbody rb in hitColliders[i].GetComponentsInChildren<Rigidbody>())
                         {
-                            rb.AddExplosionForce(push, center, radius);
+                            // The body itself was pushed above; this pushes its child bodies.
+                            if (rb != hitColliders[i].GetComponent<Rigidbody>())
+                            {
+                                rb.AddExplosionForce(push, center, radius);
+                            }
                         }
-                    }
-
-                    if (hitColliders[i].GetComponent<playerHealth>() != null)
-                    {
-                        hitColliders[i].GetComponent<Rigidbody>().AddExplosionForce(push, center, radius);
-                        hitColliders[i].GetComponent<playerHealth>().decreaseHealth(100);
                     }
                 }
             }
@@ -432,7 +443,9 @@ public class enemyAI : MonoBehaviour
                     {
                         hit.collider.GetComponent<vehicleHealth>().decreaseHealth(enemyParameter.damage);
                     }
+                    firing = true;
                     yield return new WaitForSeconds(enemyParameter.fireDelay);
+                    firing = false;
                     if (enemyParameter.aSource.isPlaying)
                     {
                         enemyParameter.aSource.Stop();
@@ -484,9 +497,11 @@ public class enemyAI : MonoBehaviour
             shooting = false;
             enemyParameter.muzzle.Stop();
             enemyParameter.anim.SetBool("fire", false);
-            // Stops every coroutine on this enemy, including a blast in progress, which can leave
-            // initiateAttack, invincibility and the kinematic body set.
-            StopAllCoroutines();
+            // Stops reacting and shooting; a blast in progress runs to its end, which clears
+            // initiateAttack, invincibility and the kinematic body.
+            StopCoroutine("newReact");
+            StopCoroutine("shoot");
+            reacting = firing = false;
         }
     }
 }

@@ -178,11 +178,11 @@ public class EnemiesTests
         }
     }
 
-    [Fact]
-    public void SoldierTurnsToAndShootsThePlayerInItsRangeThenChasesWhenHeLeaves()
+    // A soldier at the origin facing -x, its trigger of the given radius, and the player (health 1000) at z; the game has started.
+    static enemyAI Soldier(float range, float z, out playerHealth health, System.Action<enemyAI> more = null)
     {
         Scenes.Start();
-        playerHealth health = null;
+        playerHealth hp = null;
         enemyAI soldier = null;
         inGameUiManager ui = null;
         Scenes.Build(() =>
@@ -191,35 +191,49 @@ public class EnemiesTests
             ui = Scenes.Root("inGameUiManager").AddComponent<inGameUiManager>();
             ui.objectivePanel = Scenes.Child("ObjectivePanel", ui.gameObject);
             ui.cfPanel = Scenes.Child("CF2Panel", ui.gameObject, false);
-            GameObject player = Player(new Vector3(0, 0, 6));
-            health = player.AddComponent<playerHealth>();
-            health.maxHealth = 1000;
-            health.healthBar = Scenes.Child("HealthBar", player).AddComponent<Image>();
+            GameObject player = Player(new Vector3(0, 0, z));
+            hp = player.AddComponent<playerHealth>();
+            hp.maxHealth = 1000;
+            hp.healthBar = Scenes.Child("HealthBar", player).AddComponent<Image>();
             Scenes.Root("Camera").AddComponent<ThirdPersonOrbitCamBasic>().player = player.transform;
             soldier = Enemy<enemyAI>("Soldier", Vector3.zero);
             soldier.transform.rotation = Quaternion.Euler(0, -90, 0);
-            var range = soldier.gameObject.AddComponent<SphereCollider>();
-            range.isTrigger = true;
-            range.radius = 10;
-            soldier.aimLayer = ~0;
+            var trigger = soldier.gameObject.AddComponent<SphereCollider>();
+            trigger.isTrigger = true;
+            trigger.radius = range;
             soldier.enemyParameter = new enemyAI.enemy
             {
                 muzzle = Scenes.Child("Muzzle", soldier.gameObject).AddComponent<ParticleSystem>(),
                 bulletPosition = Scenes.Child("Gun", soldier.gameObject).transform,
                 aSource = soldier.gameObject.AddComponent<AudioSource>(),
                 decisionDelay = 1,
+                fireDelay = 0.5f,
                 damage = 1,
             };
             soldier.enemyParameter.bulletPosition.localPosition = new Vector3(0, 1, 0.6f);
+            more?.Invoke(soldier);
         });
         ui.showObjectivePanel(false);
-        // In range it stops, turns to the player and, after decisionDelay (1 s), shoots him.
+        health = hp;
+        return soldier;
+    }
+
+    [Fact]
+    public void SoldierTurnsToAndShootsThePlayerInItsRangeThenChasesWhenHeLeaves()
+    {
+        enemyAI soldier = Soldier(10, 6, out playerHealth health, s => s.aimLayer = ~0);
+        // In range it stops, turns to the player and, after decisionDelay (1 s), shoots him once (1);
+        // fireDelay (0.5 s) and another decisionDelay later it shoots again.
         Host.Run(0.9f);
         Assert.Equal(1000f, health.currentHealth);
         Assert.Equal(0f, Vector3.Angle(soldier.transform.forward, Vector3.forward), 1);
-        Host.Run(0.6f);
+        Host.Run(0.3f);
         Assert.True(soldier.GetComponent<Animator>().GetBool("fire"));
-        Assert.True(health.currentHealth < 1000f);
+        Assert.Equal(999f, health.currentHealth);
+        Host.Run(1f);
+        Assert.Equal(999f, health.currentHealth);
+        Host.Run(0.5f);
+        Assert.Equal(998f, health.currentHealth);
 
         // Out of range it stops shooting and walks to where it last saw him.
         health.transform.position = new Vector3(0, 0, 20);
@@ -228,6 +242,37 @@ public class EnemiesTests
         Host.Run(2.5f);
         Assert.Equal(left, health.currentHealth);
         Assert.InRange(soldier.transform.position.z, 5.9f, 6f);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void SuperSoldiersBlastHitsThePlayerOnceAndEndsWhenHeLeavesWhileItCharges()
+    {
+        GameObject effect = null;
+        enemyAI soldier = Soldier(5, 3, out playerHealth health, s =>
+        {
+            s.enemyType = enemyAI.enemyTypes.superSoldier;
+            s.isStationary = true;
+            s.gameObject.AddComponent<CapsuleCollider>();
+            s.gameObject.AddComponent<Rigidbody>();
+            s.gameObject.AddComponent<CharHealth>();
+            effect = Scenes.Child("Effect", s.gameObject, false);
+            s.superSoldierParameters = new enemyAI.superSoldier { effect = effect, tags = new() { "Player" } };
+        });
+        // In its range it starts a blast; the animator (played here as its controller would) charges, then blasts.
+        Host.Run(0.05f);
+        Animator anim = soldier.GetComponent<Animator>();
+        Assert.True(soldier.superSoldierParameters.initiateAttack && soldier.enemyHealth.invincible);
+        anim.Play("attack_1_idle", 2);
+        Host.Run(0.5f);
+        Assert.True(effect.activeSelf);
+        anim.Play("Attack1", 2);
+        // The player steps out of its trigger, still within the blast's radius (10): the blast goes off once (100).
+        health.transform.position = new Vector3(0, 0, 8);
+        Host.Run(0.7f);
+        Assert.Equal(900f, health.currentHealth);
+        Host.Run(5.1f);
+        Assert.False(soldier.superSoldierParameters.initiateAttack || soldier.enemyHealth.invincible || soldier.GetComponent<Rigidbody>().isKinematic || effect.activeSelf);
         Assert.Empty(Host.Errors);
     }
 
@@ -276,6 +321,7 @@ public class EnemiesTests
         }
         Assert.True(game.key.activeSelf);
         Assert.Equal(villain.transform.position + Vector3.up * 0.6f, game.key.transform.position);
+
         Assert.Empty(Host.Errors);
     }
 
