@@ -84,6 +84,8 @@ public class kickPunch_vil_AI : MonoBehaviour
 
 	void attackFunc()
     {
+		// A moreAttack still pending from an earlier loop is dropped, so only one loop runs.
+		CancelInvoke ("moreAttack");
 		moreAttack ();
 	}
 

@@ -322,6 +322,27 @@ public class EnemiesTests
         Assert.True(game.key.activeSelf);
         Assert.Equal(villain.transform.position + Vector3.up * 0.6f, game.key.transform.position);
 
+        // The hero steps out of its reach and back three times: it still swings once a punch (0.3 s) or kick (1.2 s) is over.
+        Transform hero = heroStates.player.transform;
+        for (int i = 0; i < 6; i++)
+        {
+            hero.position += (i % 2 == 0 ? 10 : -10) * Vector3.forward;
+            Host.Step();
+        }
+        Animator anim = villain.GetComponent<Animator>();
+        float swung = Time.time, last = 0;
+        bool kick = anim.GetCurrentAnimatorStateInfo(0).IsName("kick1");
+        for (int i = 0; i < 180; i++)
+        {
+            Host.Step();
+            AnimatorStateInfo swing = anim.GetCurrentAnimatorStateInfo(0);
+            if (swing.normalizedTime < last)
+            {
+                Assert.True(Time.time - swung > (kick ? 1.15f : 0.25f));
+                (swung, kick) = (Time.time, swing.IsName("kick1"));
+            }
+            last = swing.normalizedTime;
+        }
         Assert.Empty(Host.Errors);
     }
 
