@@ -66,6 +66,7 @@ public class robotBehaviourAI : MonoBehaviour
     //UNFIRING...
     public void stopFiring()
     {
+        CancelInvoke("firing");
         gunScript.stopShooting();
         anim.SetBool("gunPlay", false);
         anim.SetLayerWeight(3, 0);
@@ -114,7 +115,7 @@ public class robotBehaviourAI : MonoBehaviour
         {
 
             // Schedules firing one second ahead on every fixed step in range. Shots start a second
-            // after contact, and calls already queued still run after the player leaves range.
+            // after contact; stopFiring drops the calls still queued.
             Invoke("firing", 1f);
         }
     }
@@ -240,6 +241,7 @@ public class robotBehaviourAI : MonoBehaviour
     {
         gunScript.freeze = true;
         isDead = true;
+        navAgent.Stop();
         stopFiring();
         anim.SetLayerWeight(4, 1);
         anim.Play("dead");

@@ -410,9 +410,11 @@ public class EnemiesTests
         Assert.Equal(stop, states.transform.position);
         Assert.Equal(2, Shots(30).Length);
 
-        // Beyond 50 it swaps back to the vehicle and drives on.
+        // Beyond 50 it swaps back to the vehicle and drives on; the chasing robot, out of its range, holds its fire.
         playerRobot.transform.position = Vector3.left * 60;
-        Host.Run(1.6f);
+        Host.Run(0.5f);
+        Assert.False(chaser.GetComponentInChildren<gunner_>().continueShooting);
+        Host.Run(1.1f);
         Assert.True(states.state_OBJECTS[0].activeSelf);
         Assert.NotEqual(stop, states.transform.position);
 
