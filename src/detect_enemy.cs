@@ -117,7 +117,7 @@ public class detect_enemy : MonoBehaviour {
                     if (!(T.transform.GetComponentInParent<health_script>().isDead))
                     {
                         // Enemies only lock onto a living player car.
-                        if (T.transform.GetComponent<detect_enemy>().M_I_PROTAGONIST)
+                        if (T.transform.GetComponent<detect_enemy>() && T.transform.GetComponent<detect_enemy>().M_I_PROTAGONIST)
                         {
                             current_target = T.transform;
                             auto_hit_on();

@@ -68,6 +68,7 @@ public class enemy_controller : MonoBehaviour {
                 GameObject.Find("final_room_1").GetComponent<finalRoom>().checkEnemy();
             }
             BC.GetComponent<BoxCollider>().enabled = false;
+            CancelInvoke("BC_ON");
             ANIM_STATE = animStates.death;
             deathF();
             isDead = true;

@@ -52,6 +52,7 @@ public class enemy_controller1 : MonoBehaviour {
                 GameObject.Find("final_room_1").GetComponent<finalRoom>().checkEnemy();
             }
             BC.GetComponent<BoxCollider>().enabled = false;
+            CancelInvoke("BC_ON");
             ANIM_STATE = animStates.death;
             deathF();
             isDead = true;
@@ -165,9 +166,9 @@ public class enemy_controller1 : MonoBehaviour {
             else
             {
                 float dist2 = Vector3.Distance(transform.position, BASE_POSITION);
-                // Counts as home within 3 units, then stops and idles; with a stopping distance of
-                // 3 or more the agent may never get that close.
-                if (dist2 < 3)
+                // Counts as home within 3 units, or within the agent's stopping distance where that
+                // is larger, then stops and idles.
+                if (dist2 <= Mathf.Max(3, navAgent.stoppingDistance))
                 {
                     idleF();
                     navAgent.Stop();

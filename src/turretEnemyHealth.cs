@@ -42,6 +42,7 @@ public class turretEnemyHealth : MonoBehaviour
                 Destroy(monos[i]);
             }
             gameManager.instance.increaseScore();
+            healthBar.fillAmount = health / maxHealth;
             enabled = false;
         }
     }
