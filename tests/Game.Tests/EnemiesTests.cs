@@ -178,11 +178,11 @@ public class EnemiesTests
         }
     }
 
-    [Fact]
-    public void SoldierTurnsToAndShootsThePlayerInItsRangeThenChasesWhenHeLeaves()
+    // A soldier at the origin facing -x, its trigger of the given radius, and the player (health 1000) at z; the game has started.
+    static enemyAI Soldier(float range, float z, out playerHealth health, System.Action<enemyAI> more = null)
     {
         Scenes.Start();
-        playerHealth health = null;
+        playerHealth hp = null;
         enemyAI soldier = null;
         inGameUiManager ui = null;
         Scenes.Build(() =>
@@ -191,35 +191,49 @@ public class EnemiesTests
             ui = Scenes.Root("inGameUiManager").AddComponent<inGameUiManager>();
             ui.objectivePanel = Scenes.Child("ObjectivePanel", ui.gameObject);
             ui.cfPanel = Scenes.Child("CF2Panel", ui.gameObject, false);
-            GameObject player = Player(new Vector3(0, 0, 6));
-            health = player.AddComponent<playerHealth>();
-            health.maxHealth = 1000;
-            health.healthBar = Scenes.Child("HealthBar", player).AddComponent<Image>();
+            GameObject player = Player(new Vector3(0, 0, z));
+            hp = player.AddComponent<playerHealth>();
+            hp.maxHealth = 1000;
+            hp.healthBar = Scenes.Child("HealthBar", player).AddComponent<Image>();
             Scenes.Root("Camera").AddComponent<ThirdPersonOrbitCamBasic>().player = player.transform;
             soldier = Enemy<enemyAI>("Soldier", Vector3.zero);
             soldier.transform.rotation = Quaternion.Euler(0, -90, 0);
-            var range = soldier.gameObject.AddComponent<SphereCollider>();
-            range.isTrigger = true;
-            range.radius = 10;
-            soldier.aimLayer = ~0;
+            var trigger = soldier.gameObject.AddComponent<SphereCollider>();
+            trigger.isTrigger = true;
+            trigger.radius = range;
             soldier.enemyParameter = new enemyAI.enemy
             {
                 muzzle = Scenes.Child("Muzzle", soldier.gameObject).AddComponent<ParticleSystem>(),
                 bulletPosition = Scenes.Child("Gun", soldier.gameObject).transform,
                 aSource = soldier.gameObject.AddComponent<AudioSource>(),
                 decisionDelay = 1,
+                fireDelay = 0.5f,
                 damage = 1,
             };
             soldier.enemyParameter.bulletPosition.localPosition = new Vector3(0, 1, 0.6f);
+            more?.Invoke(soldier);
         });
         ui.showObjectivePanel(false);
-        // In range it stops, turns to the player and, after decisionDelay (1 s), shoots him.
+        health = hp;
+        return soldier;
+    }
+
+    [Fact]
+    public void SoldierTurnsToAndShootsThePlayerInItsRangeThenChasesWhenHeLeaves()
+    {
+        enemyAI soldier = Soldier(10, 6, out playerHealth health, s => s.aimLayer = ~0);
+        // In range it stops, turns to the player and, after decisionDelay (1 s), shoots him once (1);
+        // fireDelay (0.5 s) and another decisionDelay later it shoots again.
         Host.Run(0.9f);
         Assert.Equal(1000f, health.currentHealth);
         Assert.Equal(0f, Vector3.Angle(soldier.transform.forward, Vector3.forward), 1);
-        Host.Run(0.6f);
+        Host.Run(0.3f);
         Assert.True(soldier.GetComponent<Animator>().GetBool("fire"));
-        Assert.True(health.currentHealth < 1000f);
+        Assert.Equal(999f, health.currentHealth);
+        Host.Run(1f);
+        Assert.Equal(999f, health.currentHealth);
+        Host.Run(0.5f);
+        Assert.Equal(998f, health.currentHealth);
 
         // Out of range it stops shooting and walks to where it last saw him.
         health.transform.position = new Vector3(0, 0, 20);
@@ -228,6 +242,37 @@ public class EnemiesTests
         Host.Run(2.5f);
         Assert.Equal(left, health.currentHealth);
         Assert.InRange(soldier.transform.position.z, 5.9f, 6f);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void SuperSoldiersBlastHitsThePlayerOnceAndEndsWhenHeLeavesWhileItCharges()
+    {
+        GameObject effect = null;
+        enemyAI soldier = Soldier(5, 3, out playerHealth health, s =>
+        {
+            s.enemyType = enemyAI.enemyTypes.superSoldier;
+            s.isStationary = true;
+            s.gameObject.AddComponent<CapsuleCollider>();
+            s.gameObject.AddComponent<Rigidbody>();
+            s.gameObject.AddComponent<CharHealth>();
+            effect = Scenes.Child("Effect", s.gameObject, false);
+            s.superSoldierParameters = new enemyAI.superSoldier { effect = effect, tags = new() { "Player" } };
+        });
+        // In its range it starts a blast; the animator (played here as its controller would) charges, then blasts.
+        Host.Run(0.05f);
+        Animator anim = soldier.GetComponent<Animator>();
+        Assert.True(soldier.superSoldierParameters.initiateAttack && soldier.enemyHealth.invincible);
+        anim.Play("attack_1_idle", 2);
+        Host.Run(0.5f);
+        Assert.True(effect.activeSelf);
+        anim.Play("Attack1", 2);
+        // The player steps out of its trigger, still within the blast's radius (10): the blast goes off once (100).
+        health.transform.position = new Vector3(0, 0, 8);
+        Host.Run(0.7f);
+        Assert.Equal(900f, health.currentHealth);
+        Host.Run(5.1f);
+        Assert.False(soldier.superSoldierParameters.initiateAttack || soldier.enemyHealth.invincible || soldier.GetComponent<Rigidbody>().isKinematic || effect.activeSelf);
         Assert.Empty(Host.Errors);
     }
 
@@ -276,6 +321,28 @@ public class EnemiesTests
         }
         Assert.True(game.key.activeSelf);
         Assert.Equal(villain.transform.position + Vector3.up * 0.6f, game.key.transform.position);
+
+        // The hero steps out of its reach and back three times: it still swings once a punch (0.3 s) or kick (1.2 s) is over.
+        Transform hero = heroStates.player.transform;
+        for (int i = 0; i < 6; i++)
+        {
+            hero.position += (i % 2 == 0 ? 10 : -10) * Vector3.forward;
+            Host.Step();
+        }
+        Animator anim = villain.GetComponent<Animator>();
+        float swung = Time.time, last = 0;
+        bool kick = anim.GetCurrentAnimatorStateInfo(0).IsName("kick1");
+        for (int i = 0; i < 180; i++)
+        {
+            Host.Step();
+            AnimatorStateInfo swing = anim.GetCurrentAnimatorStateInfo(0);
+            if (swing.normalizedTime < last)
+            {
+                Assert.True(Time.time - swung > (kick ? 1.15f : 0.25f));
+                (swung, kick) = (Time.time, swing.IsName("kick1"));
+            }
+            last = swing.normalizedTime;
+        }
         Assert.Empty(Host.Errors);
     }
 
@@ -343,9 +410,11 @@ public class EnemiesTests
         Assert.Equal(stop, states.transform.position);
         Assert.Equal(2, Shots(30).Length);
 
-        // Beyond 50 it swaps back to the vehicle and drives on.
+        // Beyond 50 it swaps back to the vehicle and drives on; the chasing robot, out of its range, holds its fire.
         playerRobot.transform.position = Vector3.left * 60;
-        Host.Run(1.6f);
+        Host.Run(0.5f);
+        Assert.False(chaser.GetComponentInChildren<gunner_>().continueShooting);
+        Host.Run(1.1f);
         Assert.True(states.state_OBJECTS[0].activeSelf);
         Assert.NotEqual(stop, states.transform.position);
 
