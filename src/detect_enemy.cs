@@ -72,8 +72,10 @@ public class detect_enemy : MonoBehaviour {
 
         }
 
+    }
 
-
+    // A press holds for one frame, so it is read here, where no frame is skipped.
+    void Update() {
         if (M_I_PROTAGONIST)
         {
             if (Input.GetKeyDown(KeyCode.I) || CnInputManager.GetButtonDown("b1"))

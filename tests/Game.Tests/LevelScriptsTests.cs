@@ -209,7 +209,7 @@ public class LevelScriptsTests
         for (int i = 0; i < 3; i++)
         {
             Host.SetButton("b1", true);
-            Host.Step(0.05f);
+            Host.Step(0.001f);
             Host.SetButton("b1", false);
             Host.Run(0.3f);
             Go(hammer, 1508, 0.05f);
