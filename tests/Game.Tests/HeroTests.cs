@@ -105,7 +105,7 @@ public class HeroTests
     }
 
     // A touch button down for one frame that ends before the next fixed step.
-    static void Tap(string button)
+    internal static void Tap(string button)
     {
         Host.SetButton(button, true);
         Host.Step((Time.fixedTime + Time.fixedDeltaTime - Time.time) / 2);

@@ -208,9 +208,7 @@ public class LevelScriptsTests
         // The hammer car's swings (b1) shift the second wall, then bring both walls down and fade.
         for (int i = 0; i < 3; i++)
         {
-            Host.SetButton("b1", true);
-            Host.Step(0.001f);
-            Host.SetButton("b1", false);
+            HeroTests.Tap("b1");
             Host.Run(0.3f);
             Go(hammer, 1508, 0.05f);
             Go(hammer, 1490, 1f);
