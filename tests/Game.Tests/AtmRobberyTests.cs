@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 15: the ATM robbery, built in the Game_Play scene as level 1 holds its ATM.
+// The ATM robbery, built in the Game_Play scene as level 1 holds its ATM.
 public class AtmRobberyTests
 {
     [Fact]

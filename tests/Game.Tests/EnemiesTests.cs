@@ -5,7 +5,7 @@ using UnityEngine.AI;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 10: enemies, built as the Game_Play scene holds them.
+// Enemies, built as the Game_Play scene holds them.
 public class EnemiesTests
 {
     static GameObject Player(Vector3 at)

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 5: the Game_Play scene's flow (GamePlayController, the control sets, inGameUiManager's HUD)
+// The Game_Play scene's flow (GamePlayController, the control sets, inGameUiManager's HUD)
 // and the score kit that levels hold (gameManager, modActivator, TimeController).
 public class GamePlayTests
 {

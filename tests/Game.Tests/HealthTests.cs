@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using UnityStandardAssets.Characters.ThirdPerson;
 using Xunit;
 
-// Job 9: health and damage, on objects built as a level holds them.
+// Health and damage, on objects built as a level holds them.
 public class HealthTests
 {
     // A level's HUD: inGameUiManager with its panels, gameManager counting the kills, and the ads.

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 7: the hero on foot, built as the Game_Play scene holds him.
+// The hero on foot, built as the Game_Play scene holds him.
 public class HeroTests
 {
     // The GameController on level 1: GamePlayController, its control sets, level objects and panels

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 14: the level scripts in the Game_Play scene, each run from its trigger or caller.
+// The level scripts in the Game_Play scene, each run from its trigger or caller.
 public class LevelScriptsTests
 {
     static GameObject At(string name = "prop", float x = 0, GameObject parent = null, bool active = true)

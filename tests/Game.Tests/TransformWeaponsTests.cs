@@ -3,7 +3,7 @@ using GameStart;
 using UnityEngine;
 using Xunit;
 
-// Job 8: car/robot transformation and weapons, built as the Game_Play scene holds them.
+// Car/robot transformation and weapons, built as the Game_Play scene holds them.
 public class TransformWeaponsTests
 {
     static GameObject Bullet()
