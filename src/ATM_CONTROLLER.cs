@@ -92,7 +92,7 @@ public class ATM_CONTROLLER : MonoBehaviour {
 	void Update () {
         if (Input.GetMouseButtonDown(0))
         {
-            detectEnemies();
+            detectCashClick();
         }
 	}
 
@@ -310,7 +310,7 @@ public class ATM_CONTROLLER : MonoBehaviour {
     }
 
 
-    void detectEnemies()
+    void detectCashClick()
     {
         Ray R = camera_screen_keypad.GetComponent<Camera>().ScreenPointToRay(Input.mousePosition); RaycastHit hit = new RaycastHit(); Transform target_Az = null;
 		if (Physics.Raycast(R, out hit, Mathf.Infinity, 1 << 11))
