@@ -312,7 +312,7 @@ public class ATM_CONTROLLER : MonoBehaviour {
 
     void detectCashClick()
     {
-        Ray R = camera_screen_keypad.GetComponent<Camera>().ScreenPointToRay(Input.mousePosition); RaycastHit hit = new RaycastHit(); Transform target_Az = null;
+        Ray R = camera_screen_keypad.GetComponent<Camera>().ScreenPointToRay(Input.mousePosition); RaycastHit hit = new RaycastHit();
 		if (Physics.Raycast(R, out hit, Mathf.Infinity, 1 << 11))
 			{ 
 				print(hit.collider.gameObject);
