@@ -60,7 +60,7 @@ public class BallLauncher : MonoBehaviour
 		// fall nor hit anything until shoot() takes them.
 		for (int i = 0; i < numberOfObjects; i++)
 		{
-			GameObject go = (GameObject)Instantiate(ball.gameObject, parent);
+			GameObject go = Instantiate(ball.gameObject, parent);
 
 			go.GetComponent<Rigidbody>().isKinematic = true;
 			go.GetComponent<Rigidbody>().detectCollisions = false;
