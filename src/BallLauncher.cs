@@ -93,8 +93,7 @@ public class BallLauncher : MonoBehaviour
 		// Reticle stuff
 		if (reticle != null)
 		{
-			Vector2 viewportPoint = RectTransformUtility.WorldToScreenPoint(Camera.main, ball.position);
-			currentPosition = viewportPoint;
+			currentPosition = RectTransformUtility.WorldToScreenPoint(Camera.main, ball.position);
 
 
 			clamp = canvasRectT.sizeDelta;
