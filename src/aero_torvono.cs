@@ -22,11 +22,11 @@ public class aero_torvono : MonoBehaviour {
 	// Update is called once per frame
 	void FixedUpdate () {
 
-		Slider1 ();
+		ApplyThrottle ();
 		Control_Movement ();
 	}
 
-	void Slider1()
+	void ApplyThrottle()
 	{
 		// The 0.01 floor keeps the craft creeping forward at zero throttle: with speed_ 10 that is
 		// 0.1 units per second, and 10.1 at full throttle.
