@@ -118,11 +118,11 @@ public class chaseManager : MonoBehaviour
             StartCoroutine(starEffectOff(police_star));
         }
     }
-    IEnumerator starEffectOff(GameObject alpha)
+    IEnumerator starEffectOff(GameObject star)
     {
         // The stars flash for five seconds, then their tween is paused but they stay visible.
         yield return new WaitForSeconds(5);
-        iTween.Pause(alpha);
+        iTween.Pause(star);
     }
     void checkDistances()
     {
