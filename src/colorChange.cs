@@ -16,11 +16,11 @@ public class colorChange : MonoBehaviour {
         newMat = new Material(renderer.materials[index]);
 
         // The red channel starts just above zero.
-        float color1 = Random.Range(0.001f, 1.000f);
-        float color2 = Random.Range(0.000f, 1.000f);
-        float color3 = Random.Range(0.000f, 1.000f);
+        float red = Random.Range(0.001f, 1.000f);
+        float green = Random.Range(0.000f, 1.000f);
+        float blue = Random.Range(0.000f, 1.000f);
 
-        newMat.color = new Color(color1, color2, color3, 1.000f);
+        newMat.color = new Color(red, green, blue, 1.000f);
 
 
 
