@@ -45,7 +45,7 @@ public class EnemyRobotScript : MonoBehaviour {
 	void Start ()
 	{
         // Requires a parent holding roboEnemyStates; a missing parent throws here.
-        parentScript = (roboEnemyStates)transform.parent.GetComponent<roboEnemyStates>();
+        parentScript = transform.parent.GetComponent<roboEnemyStates>();
         mp = GetComponent<MapMarker> ();
 		anim = GetComponent<Animator> ();
 		if (isCar) {
