@@ -32,9 +32,9 @@ public class EnemyRobotScript : MonoBehaviour {
 	public void decreaseByOneHit()
 	{
         
-        if((int)this.parentScript.type==0)
+        if(this.parentScript.type==roboEnemyStates.TYPES.bike)
 		roboHealthbar.fillAmount -= 0.2f;
-		else if ((int)this.parentScript.type == 1)
+		else if (this.parentScript.type == roboEnemyStates.TYPES.car)
 		roboHealthbar.fillAmount -= 0.14f;
 		else
 		roboHealthbar.fillAmount -= 0.055f;
