@@ -133,10 +133,9 @@ public class custom_options_prefs : MonoBehaviour {
         if (select_type == type.wheel)
         {
             playerPrefz.setRIM(val);
-            int cvall = val;
             for (int i = 0; i < transform.childCount; i++)
             {
-                if (i == cvall)
+                if (i == val)
                 {
                     transform.gameObject.transform.GetChild(i).gameObject.SetActive(true);
                 }
