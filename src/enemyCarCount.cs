@@ -65,15 +65,15 @@ public class enemyCarCount : MonoBehaviour {
     /// Moves a car along paths b1 to b5 in order. At the end of b5 the car stops and the losing
     /// branch runs.
     /// </summary>
-    public static void PATH_END(string stringA, hoMove ho) {
-        if (stringA == "b1")
+    public static void PATH_END(string pathName, hoMove ho) {
+        if (pathName == "b1")
         {
             nex(ho, "b2");
         }
-        else if (stringA == "b2") { nex(ho, "b3"); }
-        else if (stringA == "b3") { nex(ho, "b4"); }
-        else if (stringA == "b4") { nex(ho, "b5"); }
-        else if (stringA == "b5") {
+        else if (pathName == "b2") { nex(ho, "b3"); }
+        else if (pathName == "b3") { nex(ho, "b4"); }
+        else if (pathName == "b4") { nex(ho, "b5"); }
+        else if (pathName == "b5") {
             ho.Stop();
             failByLosing();
         }
