@@ -130,8 +130,7 @@ public class GamePlayController : MonoBehaviour {
 	public void setNewCar(Transform car)
 	{
 		print ("setNewCar");
-		MapCanvasController bpps = FindObjectOfType<MapCanvasController> ();
-		bpps.playerTransform = car;
+		FindObjectOfType<MapCanvasController> ().playerTransform = car;
 		PLAYER = car.gameObject;
 	}
 
