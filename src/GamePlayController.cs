@@ -467,15 +467,15 @@ public class GamePlayController : MonoBehaviour {
 
 	public void GOT_POINT()
 	{
-		int lvlNo4 = playerPrefz.getCurrentLevel ();
+		int level = playerPrefz.getCurrentLevel ();
 		// On level 1 any positive withdraw count wins; on level 2 it enables the level's first
 		// child instead.
-		if (lvlNo4 == 1 && BPwithdraw > 0) {
+		if (level == 1 && BPwithdraw > 0) {
 			Win();
 		}
 
-		if (lvlNo4 == 2 && BPwithdraw > 0 ) {
-			levelObjects.transform.GetChild (lvlNo4 - 1).GetChild (0).gameObject.SetActive (true);
+		if (level == 2 && BPwithdraw > 0 ) {
+			levelObjects.transform.GetChild (level - 1).GetChild (0).gameObject.SetActive (true);
 		}
 	}
 }
