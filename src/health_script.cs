@@ -143,7 +143,7 @@ public class health_script : MonoBehaviour {
 
         if (_type == types.default1)
         {
-            UnityEngine.GameObject.Find("SETS").GetComponent<setGroup>().changeAllSpeeds();
+            GameObject.Find("SETS").GetComponent<setGroup>().changeAllSpeeds();
         }
 
         // Every non-player death counts toward the win check.
