@@ -12,7 +12,7 @@ public class instan : MonoBehaviour {
 	{
 		if(!StartAppAdd)
 		{
-			StartAppAdd = (GameObject)Instantiate(obj, transform.position, transform.rotation);
+			StartAppAdd = Instantiate(obj, transform.position, transform.rotation);
 		}
 	}
 	public static void ShowOfferWallz()
