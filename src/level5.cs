@@ -26,8 +26,7 @@ public class level5 : MonoBehaviour
         CameraHero.SetActive(true);
         // Walks the hero to refP at a constant speed. iTween calls on1 on this object when it
         // arrives.
-        Hashtable h3 = iTween.Hash("position", refP.position, "speed", speed, "easetype", iTween.EaseType.linear, "oncomplete", "on1", "oncompletetarget", gameObject);
-        iTween.MoveTo(animHero, h3);
+        iTween.MoveTo(animHero, iTween.Hash("position", refP.position, "speed", speed, "easetype", iTween.EaseType.linear, "oncomplete", "on1", "oncompletetarget", gameObject));
     }
     void on1()
     {
