@@ -63,13 +63,13 @@ public class mapInBox : MonoBehaviour
         GameObject go = Instantiate(mapPrefab, mapPrefabTransform.position, mapPrefabTransform.rotation);
         // The prefab is assumed to have at least four children, one per level, ordered so level L
         // uses child L-1.
-        int level1 = playerPrefz.getCurrentLevel();
-        // off all levels except that of the level1
+        int currentLevel = playerPrefz.getCurrentLevel();
+        // off all levels except that of the currentLevel
         for(int i = 0; i < 4;i++)
         {
             // Level 2 keeps child 1 visible and hides children 0, 2 and 3; a level outside 1 to 4
             // hides all four.
-            if(i == level1 - 1)
+            if(i == currentLevel - 1)
             {
                 continue;
             }
