@@ -45,10 +45,10 @@ public class level1_anim : MonoBehaviour
         // by then.
         gameObject.SetActive(false);
     }
-    public void camSet(Transform abc)
+    public void camSet(Transform cPos)
     {
-        CAM.transform.position = abc.position;
-        CAM.transform.rotation = abc.rotation;
+        CAM.transform.position = cPos.position;
+        CAM.transform.rotation = cPos.rotation;
     }
     void Herowalk()
     {
