@@ -26,7 +26,7 @@ public class ObjectsList : MonoBehaviour
             {
                 GameObject.Find("SOUNDS").transform.GetChild(1).GetComponent<AudioSource>().Play();
             }
-            Vector3 rot = LIST[currentIndex].transform.localScale;
+            Vector3 scale = LIST[currentIndex].transform.localScale;
             float fl = 10;
             if (LIST[currentIndex].name == "pickObj1")
             {
@@ -34,7 +34,7 @@ public class ObjectsList : MonoBehaviour
                 // and never grows back.
                 GameObject go = LIST[currentIndex].transform.parent.gameObject;
                 print(go.name);
-                rot = go.transform.localScale;
+                scale = go.transform.localScale;
                 float fl2 = 5f;
                 float vv = 1 / fl2;
                 iTween.ScaleTo(go, iTween.Hash("x", vv, "y", vv, "z", vv, "time", 2f, "easetype", iTween.EaseType.linear, "isLocal", true));
@@ -44,10 +44,10 @@ public class ObjectsList : MonoBehaviour
             else if (LIST[currentIndex].name == "pickObj2")
             {
                 fl = 45;
-                iTween.ScaleTo(LIST[currentIndex], iTween.Hash("x", rot.x / (fl), "y", rot.y / (fl), "z", rot.z / (fl), "time", 3f, "easetype", iTween.EaseType.linear, "isLocal", true));
+                iTween.ScaleTo(LIST[currentIndex], iTween.Hash("x", scale.x / (fl), "y", scale.y / (fl), "z", scale.z / (fl), "time", 3f, "easetype", iTween.EaseType.linear, "isLocal", true));
                 // The second tween waits 20 seconds, then restores the saved scale over 6 seconds
                 // and calls recover, which retags it notEffected.
-                iTween.ScaleTo(LIST[currentIndex], iTween.Hash("x", rot.x, "y", rot.y, "z", rot.z, "time", 6f, "delay", 20f, "easetype", iTween.EaseType.linear, "isLocal", true, "oncomplete", "recover", "oncompletetarget", gameObject, "oncompleteparams", LIST[currentIndex]));
+                iTween.ScaleTo(LIST[currentIndex], iTween.Hash("x", scale.x, "y", scale.y, "z", scale.z, "time", 6f, "delay", 20f, "easetype", iTween.EaseType.linear, "isLocal", true, "oncomplete", "recover", "oncompletetarget", gameObject, "oncompleteparams", LIST[currentIndex]));
                 statics_.effected_main = true;
                 LIST[currentIndex].tag = "PICKUP";
 
@@ -55,19 +55,19 @@ public class ObjectsList : MonoBehaviour
             else if (LIST[currentIndex].name == "pickObj3")
             {
                 fl = 40;
-                iTween.ScaleTo(LIST[currentIndex], iTween.Hash("x", rot.x / (fl), "y", rot.y / (fl), "z", rot.z / (fl), "time", 3f, "easetype", iTween.EaseType.linear, "isLocal", true));
-                iTween.ScaleTo(LIST[currentIndex], iTween.Hash("x", rot.x, "y", rot.y, "z", rot.z, "time", 6f, "delay", 20f, "easetype", iTween.EaseType.linear, "isLocal", true, "oncomplete", "recover", "oncompletetarget", gameObject, "oncompleteparams", LIST[currentIndex]));
+                iTween.ScaleTo(LIST[currentIndex], iTween.Hash("x", scale.x / (fl), "y", scale.y / (fl), "z", scale.z / (fl), "time", 3f, "easetype", iTween.EaseType.linear, "isLocal", true));
+                iTween.ScaleTo(LIST[currentIndex], iTween.Hash("x", scale.x, "y", scale.y, "z", scale.z, "time", 6f, "delay", 20f, "easetype", iTween.EaseType.linear, "isLocal", true, "oncomplete", "recover", "oncompletetarget", gameObject, "oncompleteparams", LIST[currentIndex]));
                 statics_.effected_main = true;
                 LIST[currentIndex].tag = "PICKUP";
 
             }
             else if (LIST[currentIndex].name == "pickObj4")
             {
-                rot = LIST[currentIndex].transform.parent.localScale;
+                scale = LIST[currentIndex].transform.parent.localScale;
                 fl = 10;
                 // pickObj4 shrinks its parent, but recover retags the child.
-                iTween.ScaleTo(LIST[currentIndex].transform.parent.gameObject, iTween.Hash("x", rot.x / (fl), "y", rot.y / (fl), "z", rot.z / (fl), "time", 2f, "easetype", iTween.EaseType.linear, "isLocal", true));
-                iTween.ScaleTo(LIST[currentIndex].transform.parent.gameObject, iTween.Hash("x", rot.x, "y", rot.y, "z", rot.z, "time", 6f, "delay", 20f, "easetype", iTween.EaseType.linear, "isLocal", true, "oncomplete", "recover", "oncompletetarget", gameObject, "oncompleteparams", LIST[currentIndex]));
+                iTween.ScaleTo(LIST[currentIndex].transform.parent.gameObject, iTween.Hash("x", scale.x / (fl), "y", scale.y / (fl), "z", scale.z / (fl), "time", 2f, "easetype", iTween.EaseType.linear, "isLocal", true));
+                iTween.ScaleTo(LIST[currentIndex].transform.parent.gameObject, iTween.Hash("x", scale.x, "y", scale.y, "z", scale.z, "time", 6f, "delay", 20f, "easetype", iTween.EaseType.linear, "isLocal", true, "oncomplete", "recover", "oncompletetarget", gameObject, "oncompleteparams", LIST[currentIndex]));
                 statics_.effected_main = true;
                 LIST[currentIndex].tag = "PICKUP";
 
@@ -75,7 +75,7 @@ public class ObjectsList : MonoBehaviour
             {
                 //DETAIL_MUTE :: disable his fire and make static
                 fl = 10;
-                iTween.ScaleTo(LIST[currentIndex], iTween.Hash("x", rot.x / (fl), "y", rot.y / (fl), "z", rot.z / (fl), "time", 3f, "easetype", iTween.EaseType.linear, "isLocal", true));
+                iTween.ScaleTo(LIST[currentIndex], iTween.Hash("x", scale.x / (fl), "y", scale.y / (fl), "z", scale.z / (fl), "time", 3f, "easetype", iTween.EaseType.linear, "isLocal", true));
                 LIST[currentIndex].GetComponent<enemy_controller>().setMuzzleFlash(false);
                 LIST[currentIndex].GetComponent<enemy_controller>().SIEZE_FIRE = true;
                 if (LIST[currentIndex].GetComponent<MapMarker>())
@@ -87,8 +87,8 @@ public class ObjectsList : MonoBehaviour
             {
                 // Default targets drop to a tenth in 2 seconds and return 10 seconds later.
                 LIST[currentIndex].tag = "effected";
-                iTween.ScaleTo(LIST[currentIndex], iTween.Hash("x", rot.x / (fl), "y", rot.y / (fl), "z", rot.z / (fl), "time", 2f, "easetype", iTween.EaseType.linear, "isLocal", true));
-                iTween.ScaleTo(LIST[currentIndex], iTween.Hash("x", rot.x, "y", rot.y, "z", rot.z, "time", 2f, "delay", 10f, "easetype", iTween.EaseType.linear, "isLocal", true, "oncomplete", "recover", "oncompletetarget", gameObject, "oncompleteparams", LIST[currentIndex]));
+                iTween.ScaleTo(LIST[currentIndex], iTween.Hash("x", scale.x / (fl), "y", scale.y / (fl), "z", scale.z / (fl), "time", 2f, "easetype", iTween.EaseType.linear, "isLocal", true));
+                iTween.ScaleTo(LIST[currentIndex], iTween.Hash("x", scale.x, "y", scale.y, "z", scale.z, "time", 2f, "delay", 10f, "easetype", iTween.EaseType.linear, "isLocal", true, "oncomplete", "recover", "oncompletetarget", gameObject, "oncompleteparams", LIST[currentIndex]));
             }
             incrementIndex();
         }
