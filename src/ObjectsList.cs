@@ -35,8 +35,7 @@ public class ObjectsList : MonoBehaviour
                 GameObject go = LIST[currentIndex].transform.parent.gameObject;
                 print(go.name);
                 scale = go.transform.localScale;
-                float fl2 = 5f;
-                float vv = 1 / fl2;
+                float vv = 1 / 5f;
                 iTween.ScaleTo(go, iTween.Hash("x", vv, "y", vv, "z", vv, "time", 2f, "easetype", iTween.EaseType.linear, "isLocal", true));
                 statics_.effected_main = true;
                 LIST[currentIndex].tag = "PICKUP";
