@@ -148,7 +148,7 @@ public class player_health_and_mech : MonoBehaviour
 		// shows a negative fill.
 		currentHealth -= damage;	
 		// Example: 94 health out of 100 gives a fill of 0.94.
-		healthBar.fillAmount = (float)currentHealth / (float)maxHealth;
+		healthBar.fillAmount = (float)currentHealth / maxHealth;
 
 		// State 6 is set once so the hurt clip is assigned only on entering it; later hits just
 		// restart playback when the source is idle.

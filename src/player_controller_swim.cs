@@ -147,7 +147,7 @@ public static int currentHealth=100;
 		}
 		currentHealth -= damage;
 		// For example, 97 out of 100 gives a fill of 0.97; the cast avoids integer division.
-		healthBar.fillAmount = (float)currentHealth / (float)maxHealth;
+		healthBar.fillAmount = (float)currentHealth / maxHealth;
 
 		if (heroStates.hSTATE != 6) {
 			heroStates.hSTATE = 6;
