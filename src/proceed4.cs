@@ -106,8 +106,7 @@ public class proceed4 : MonoBehaviour
     {
         yield return new WaitForSeconds(0.1f);
         camerap.SetActive(true);
-        Animator anim = pilot.GetComponent<Animator>();
-        anim.Play("un");
+        pilot.GetComponent<Animator>().Play("un");
         task = 10;
         StartCoroutine(fd());
         // fd was started first but waits 0.1 s, so this move and grabANIM happen before any
