@@ -37,7 +37,7 @@ public class propHealth : MonoBehaviour
 
     public void Dest1()
     {
-        GameObject temp = Instantiate(pref1, gameObject.transform.position, gameObject.transform.rotation);
+        Instantiate(pref1, gameObject.transform.position, gameObject.transform.rotation);
 
         if (gameObject.GetComponent<AudioSource>())
         {
