@@ -231,12 +231,12 @@ public class player_controller : MonoBehaviour
 		   () =>
 		   anim.GetCurrentAnimatorStateInfo(0).IsName("pickup2")
 		   );
-		GameObject temp2 = GameObject.Find("pickObj" + playerPrefz.getCurrentLevel());
+		GameObject pickObj = GameObject.Find("pickObj" + playerPrefz.getCurrentLevel());
 
 		GetComponent<chaseManager>().level_init_ALL();
-		temp2.GetComponent<MapMarker>().isActive = false;
+		pickObj.GetComponent<MapMarker>().isActive = false;
 		yield return new WaitForSeconds(0.01f);
-		temp2.SetActive(false);
+		pickObj.SetActive(false);
 		mainScript.evadeTextShow();
 		yield return new WaitUntil(
 			   () =>
