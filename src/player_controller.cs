@@ -385,18 +385,18 @@ public class player_controller : MonoBehaviour
 		}
 
 	}
-	void gunVice(bool boolCV) // WEAPON RELATED
+	void gunVice(bool aiming) // WEAPON RELATED
 	{
-		anim.SetBool("aim", boolCV);
-		laserGun.gunInHand.SetActive(boolCV);
-		laserGun.gunInBack.SetActive(!boolCV);
-		G_IKS.doNow = boolCV;
-		shoot_Button.SetActive (boolCV);
-		cross_Hair.SetActive (boolCV);
+		anim.SetBool("aim", aiming);
+		laserGun.gunInHand.SetActive(aiming);
+		laserGun.gunInBack.SetActive(!aiming);
+		G_IKS.doNow = aiming;
+		shoot_Button.SetActive (aiming);
+		cross_Hair.SetActive (aiming);
 
         // Aiming narrows FOV to 45 and lowers statics_.INPUT_X and INPUT_Y from 7.5 and 3 to 2.8
         // and 2.
-        if (boolCV)
+        if (aiming)
         {
 			statics_.crossHair = 2;
 			Camera.main.GetComponent<ThirdPersonOrbitCamBasic>().SetFOV(45f);
