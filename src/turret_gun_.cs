@@ -101,7 +101,7 @@ public class turret_gun_ : MonoBehaviour {
 
 		if(!array[index])
 		{
-			array[index]=Instantiate(bullet,spawnPoint.position,spawnPoint.rotation) as GameObject;
+			array[index]=Instantiate(bullet,spawnPoint.position,spawnPoint.rotation);
 		}
 		array[index].transform.position=spawnPoint.transform.position;
 		array[index].transform.rotation=spawnPoint.transform.rotation;

@@ -27,7 +27,7 @@ public class weaponController : MonoBehaviour
         if (CF2Input.GetKey(KeyCode.Z) && delay >= maxDelay)
         {
             delay = 0;
-            GameObject g = (GameObject)Instantiate(projectile, spawnPoint.position, spawnPoint.rotation);
+            GameObject g = Instantiate(projectile, spawnPoint.position, spawnPoint.rotation);
             g.GetComponent<Rigidbody>().AddForce((spawnPoint.forward) * velocity, ForceMode.Impulse);
             // Each projectile is removed 5 seconds after spawning, whether or not it hits
             // anything.
