@@ -164,7 +164,7 @@ public class VehicleSelection : MonoBehaviour {
 
 
 			//we associate material into a newly created instanced material.
-			Material material = Instantiate (vehicles [index].mat) as Material;
+			Material material = Instantiate (vehicles [index].mat);
 			//we then color said material from the instaned list, preserving, original color.
 			material.color = vehicles [index].chosenColor = paintJobs [PlayerPrefs.GetInt (vehicles [index].name + "/color")];
 			//we then sort out where are we going to get the material paintjob.

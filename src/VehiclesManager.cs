@@ -76,7 +76,7 @@ public class VehiclesManager : MonoBehaviour {
 			// only after the renderers are collected.
 			vehicles [vehicle].originalMat = vehicles [vehicle].mat;
 			//create a separate material.
-			Material material = Instantiate (vehicles [vehicle].mat) as Material;
+			Material material = Instantiate (vehicles [vehicle].mat);
 			// A missing color key reads 0, so paintJobs needs at least one entry, and a saved
 			// index must stay below its count.
 			material.color = vehicles [vehicle].chosenColor = paintJobs [PlayerPrefs.GetInt (vehicles [vehicle].name + "/color")];
