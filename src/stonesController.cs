@@ -12,7 +12,7 @@ public class stonesController : MonoBehaviour
     IEnumerator Start()
     {
         yield return new WaitForSeconds(0.1f);
-        GameObject temp = Instantiate(metaroid, player.transform.position, player.transform.rotation);
+        Instantiate(metaroid, player.transform.position, player.transform.rotation);
         yield return new WaitForSeconds(6.7f);
         StopAllCoroutines();
         StartCoroutine(Start());
