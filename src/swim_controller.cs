@@ -175,16 +175,16 @@ public class swim_controller : MonoBehaviour {
     {
         
 
-        float arbitrary = transform.localEulerAngles.x;
+        float pitch = transform.localEulerAngles.x;
         // Euler x is reported in 0 to 360, so 350 becomes -10. Pitch is limited to between -40 and
         // 70 degrees.
-        if (arbitrary >270) arbitrary -= 360;
-        if (Input.GetAxis("Vertical") > 0f && arbitrary < 70)
+        if (pitch >270) pitch -= 360;
+        if (Input.GetAxis("Vertical") > 0f && pitch < 70)
         {
 
             transform.localEulerAngles = transform.localEulerAngles + Vector3.right * Time.timeScale * Vertical_speed;
         }
-        else if (Input.GetAxis("Vertical") < 0f && arbitrary > -40)
+        else if (Input.GetAxis("Vertical") < 0f && pitch > -40)
         {
             transform.localEulerAngles = transform.localEulerAngles - Vector3.right * Time.timeScale * Vertical_speed;
         }
