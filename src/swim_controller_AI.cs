@@ -57,28 +57,28 @@ public class swim_controller_AI : MonoBehaviour {
 
         // Integer Random.Range excludes its maximum, so each channel is 1 to 254 out of 255.
         red = Random.Range(1, 255);
-        blue = Random.Range(1, 255);
         green = Random.Range(1, 255);
+        blue = Random.Range(1, 255);
         red1 = Random.Range(1, 255);
-        blue1 = Random.Range(1, 255);
         green1 = Random.Range(1, 255);
+        blue1 = Random.Range(1, 255);
 
         // Writes to clr.basic and clr.jet themselves, not to the copies made in clr.init.
         if (clr.basic)
-            clr.basic.color = new Color(red / 255f, blue / 255f, green / 255f);
+            clr.basic.color = new Color(red / 255f, green / 255f, blue / 255f);
         if (clr.jet)
-            clr.jet.color = new Color(red1 / 255f, blue1 / 255f, green1 / 255f);
+            clr.jet.color = new Color(red1 / 255f, green1 / 255f, blue1 / 255f);
     }
     public void changeColor(Material m)
     {
         float red, blue, green;
 
         red = Random.Range(1, 255);
-        blue = Random.Range(1, 255);
         green = Random.Range(1, 255);
+        blue = Random.Range(1, 255);
 
         if (m)
-            m.color = new Color(red / 255f, blue / 255f, green / 255f);
+            m.color = new Color(red / 255f, green / 255f, blue / 255f);
     }
     void Awake()
     {
