@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        static float frameDelta, fixedStepTime;
+        static float frameDelta, frameTime;
         static bool inFixedStep;
 
         public static float timeScale { get; set; } = 1f;
@@ -30,7 +30,7 @@ namespace UnityEngine
             unscaledTime += dt;
             frameDelta = dt * timeScale;
             time += frameDelta;
-            fixedStepTime = time;
+            frameTime = time;
         }
 
         internal static void BeginFixedStep()
@@ -43,7 +43,7 @@ namespace UnityEngine
         internal static void EndFixedStep()
         {
             inFixedStep = false;
-            time = fixedStepTime;
+            time = frameTime;
         }
     }
 
