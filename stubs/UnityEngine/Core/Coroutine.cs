@@ -77,8 +77,7 @@ namespace UnityEngine
                     stack.Pop();
                     continue;
                 }
-                object y = top.Current;
-                switch (y)
+                switch (top.Current)
                 {
                     case WaitForSeconds w:
                         float until = Time.time + w.seconds;
