@@ -51,7 +51,7 @@ public class HurdleDetection : MonoBehaviour {
         }
 
         // Maps health 0..100 onto fill 0..1, e.g. 46 health gives 0.46.
-        healthBar.fillAmount = ((float)health / (float)maxHealth);
+        healthBar.fillAmount = ((float)health / maxHealth);
     }
     public void OnCollisionEnter(Collision col) {
         if (col.gameObject.tag == "Lights") {

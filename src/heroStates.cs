@@ -5,8 +5,7 @@ using UnityEngine;
 /// </summary>
 public class heroStates : MonoBehaviour {
 	/// <summary>
-	/// 1-based index into list; 6 (hurt, set elsewhere) is past the end of list and throws in
-	/// show1.
+	/// 1-based index into list; 6 (hurt) is set elsewhere.
 	/// </summary>
 	public static int hSTATE = 1;
 	public string show;
